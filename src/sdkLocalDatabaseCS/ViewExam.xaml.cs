@@ -1,0 +1,87 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Microsoft.Phone.Controls;
+using Microsoft.Phone.Shell;
+
+using LocalDatabaseSample.Model;
+
+namespace sdkLocalDatabaseCS
+{
+    public partial class ViewExam : PhoneApplicationPage
+    {
+        ExamItem item = App.MyStorage.GetExamItem();
+        public ViewExam()
+        {
+            InitializeComponent();
+        }
+        protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
+        {
+            examTitle.Text = item.Name;
+            examDetails.Text = item.Details;
+            examClass.Text = item.Category;
+            DateTime thisDay = item.Date;
+            if (thisDay < DateTime.Today)
+            {
+                examDate.Text = "In The Past - " + thisDay.ToShortDateString();
+            }
+            else if (thisDay == DateTime.Today)
+            {
+                examDate.Text = "Today - " + thisDay.ToShortDateString();
+            }
+            else if (thisDay == DateTime.Today.AddDays(1))
+            {
+                examDate.Text = "Tomorrow - " + thisDay.ToShortDateString();
+            }
+            else
+            {
+                examDate.Text = "On " + thisDay.ToLongDateString();
+            }
+
+            ReminderCreator reminderCreater = new ReminderCreator();
+            if (reminderCreater.IsReminderSet(item))
+            {
+                textBlockReminder.Text = reminderCreater.GetExamReminderDate(item).ToShortDateString() + " " +
+                    reminderCreater.GetExamReminderTime(item).ToShortTimeString();
+                return;
+            }
+            textBlockReminder.Text = "no reminder";
+        }
+
+        private void appBarDelete_Click(object sender, EventArgs e)
+        {
+            ReminderCreator reminderCreater = new ReminderCreator();
+            if (reminderCreater.IsReminderSet(item))
+            {
+                reminderCreater.DeleteExamReminder(item);
+            }
+
+            App.ViewModel.DeleteExamItem(item);
+            NavigationOutTransition navOutTransition = new NavigationOutTransition()
+            {
+                Backward = new SlideTransition { Mode = SlideTransitionMode.SlideLeftFadeOut }
+            };
+
+            PhoneApplicationFrame frame = Application.Current.RootVisual as PhoneApplicationFrame;
+            PhoneApplicationPage page = frame.Content as PhoneApplicationPage;
+
+            TransitionService.SetNavigationOutTransition(page, navOutTransition);
+            NavigationService.GoBack();
+        }
+        private void appBarEdit_Click(object sender, EventArgs e)
+        {
+            NavigationOutTransition navOutTransition = new NavigationOutTransition()
+            {
+                Forward = new SlideTransition { Mode = SlideTransitionMode.SlideDownFadeOut }
+            };
+
+            PhoneApplicationFrame frame = Application.Current.RootVisual as PhoneApplicationFrame;
+            PhoneApplicationPage page = frame.Content as PhoneApplicationPage;
+
+            TransitionService.SetNavigationOutTransition(page, navOutTransition);
+            NavigationService.Navigate(new Uri("/EditExam.xaml", UriKind.Relative));
+        }
+    }
+}
