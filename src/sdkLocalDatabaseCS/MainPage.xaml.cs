@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
-using LocalDatabaseSample.ViewModels;
+using LocalDatabaseSample.ViewModel;
 using LocalDatabaseSample.Model;
 using Microsoft.Phone.Tasks;
 using System.Windows.Controls;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using Microsoft.Phone.Controls;
-using LocalDatabaseSample.ViewModels;
+using LocalDatabaseSample.ViewModel;
 using LocalDatabaseSample.Model;
 using System.Windows.Input;
 using Microsoft.Phone.Scheduler;

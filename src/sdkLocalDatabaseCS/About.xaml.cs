@@ -1,0 +1,12 @@
+using Microsoft.Phone.Controls;
+
+namespace sdkLocalDatabaseCS
+{
+    public partial class About : PhoneApplicationPage
+    {
+        public About()
+        {
+            InitializeComponent();
+        }
+    }
+}
