@@ -88,6 +88,7 @@ namespace sdkLocalDatabaseCS
 
             App.ViewModel.SettingsItems[0].ReminderDayBefore = (bool)toggleSwitchDayBefore.IsChecked;
             App.ViewModel.SettingsItems[0].ReminderDayOf = (bool)toggleSwitchDayOf.IsChecked;
+            App.ViewModel.SaveChangesToDB();
             NavigationService.GoBack();
         }
     }

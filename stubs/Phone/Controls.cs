@@ -239,6 +239,8 @@ namespace System.Windows.Controls
             get { return itemsSource; }
             set
             {
+                if (itemsSource == value)
+                    return;
                 itemsSource = value;
                 OnItemsSourceChanged();
             }

@@ -96,6 +96,8 @@ namespace Microsoft.Phone
                 Activate();
             else if (awayFrame != null)
                 return "The app is away; \"activate\" brings it back.\n";
+            else if (overlay != null && verb != "back" && verb != "show")
+                return "?? The app is not on the screen; back returns to it.\n";
             else if (verb == "back")
                 Back();
             else if (verb == "tap")

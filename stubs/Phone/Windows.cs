@@ -115,6 +115,7 @@ namespace System.Windows
         private readonly string property;
         private readonly Binding binding;
         private INotifyPropertyChanged watched;
+        private string watchedProperty;
 
         public BindingExpression(DependencyObject target, string property, Binding binding)
         {
@@ -132,7 +133,8 @@ namespace System.Windows
 
         private void SourceChanged(object sender, PropertyChangedEventArgs e)
         {
-            Update();
+            if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == watchedProperty)
+                Update();
         }
 
         public void Update()
@@ -148,6 +150,7 @@ namespace System.Windows
                     if (value == null)
                         break;
                     watched = value as INotifyPropertyChanged;
+                    watchedProperty = part;
                     PropertyInfo source = value.GetType().GetProperty(part);
                     value = source == null ? null : source.GetValue(value);
                 }
