@@ -22,9 +22,6 @@ namespace Microsoft.Phone
 {
     public class TextPhone
     {
-        /// <summary>The page the phone opens when the app starts (the app manifest's default task).</summary>
-        private const string StartPage = "/MainPage.xaml";
-
         private readonly string appAssembly;
         private readonly StringBuilder shown = new StringBuilder();
         private PhoneApplicationFrame frame;
@@ -43,8 +40,11 @@ namespace Microsoft.Phone
         /// <summary>Neither running nor away: closed by back or by the end of the input.</summary>
         public bool Closed { get; private set; }
 
-        /// <summary>Starts the app as the phone does: the App object, Launching, then the start page.</summary>
-        public string Start()
+        /// <summary>
+        /// Starts the app as the phone does: the App object, Launching, then the start page: the app
+        /// manifest's default task, or the page a deep link names.
+        /// </summary>
+        public string Start(string startPage = "/MainPage.xaml")
         {
             Current = this;
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.GetCultureInfo("en-US");
@@ -52,7 +52,7 @@ namespace Microsoft.Phone
             Directory.CreateDirectory("isostore:");
             CreateApp();
             PhoneApplicationService.Current.RaiseLaunching();
-            frame.Navigate(new Uri(StartPage, UriKind.Relative));
+            frame.Navigate(new Uri(startPage, UriKind.Relative));
             return Screen();
         }
 
@@ -342,7 +342,7 @@ namespace Microsoft.Phone
             UIElement element = node as UIElement;
             if (element != null && element.Visibility == Visibility.Collapsed)
                 return;
-            string name = NameOf(node);
+            string name = NameOf(node) ?? node.GetType().Name;
             if (node is TextBlock)
                 Line(text, ((TextBlock)node).Text);
             else if (node is TextBox)

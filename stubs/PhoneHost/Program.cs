@@ -1,5 +1,6 @@
 // The text-mode phone as a program: it starts the app, then reads the user's commands from
 // standard input, one a line, and prints the screen after each. The end of the input closes the app.
+// An argument names the page to start on, as a deep link does; else the app's main page.
 using System;
 using Microsoft.Phone;
 
@@ -12,7 +13,7 @@ namespace PhoneHost
             TextPhone phone = new TextPhone("sdkLocalDatabaseCS");
             try
             {
-                Console.Write(phone.Start());
+                Console.Write(args.Length > 0 ? phone.Start(args[0]) : phone.Start());
                 string line;
                 while (!phone.Closed && (line = Console.ReadLine()) != null)
                 {
