@@ -34,10 +34,10 @@ namespace PlannerTests
             get { return App.ViewModel; }
         }
 
-        protected string Start()
+        protected string Start(string page = "/MainPage.xaml")
         {
             Phone = new TextPhone("sdkLocalDatabaseCS");
-            return Screen = Phone.Start();
+            return Screen = Phone.Start(page);
         }
 
         /// <summary>Closes the app and starts it again on the same phone.</summary>
