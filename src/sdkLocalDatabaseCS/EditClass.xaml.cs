@@ -270,7 +270,7 @@ namespace sdkLocalDatabaseCS
                     if (!App.ViewModel.AllToDoItems[i].IsComplete)
                     {
                         ToDoItem task = App.ViewModel.AllToDoItems[i];
-                        if (App.ViewModel.SettingsItems[0].ReminderDayOf)
+                        if (App.ViewModel.SettingsItems[0].ReminderDayOf && task.CategoryName.Equals(App.ViewModel.CategoriesData[indexCategory].Name))
                             r.DeleteReminderReschedule(task);
                         if (App.ViewModel.SettingsItems[0].ReminderDayBefore)
                             r.DeleteReminderDayBeforeReschedule(task);
