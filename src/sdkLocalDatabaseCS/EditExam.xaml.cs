@@ -150,7 +150,7 @@ namespace sdkLocalDatabaseCS
                     }
                     else if(datePickerReminder.Value.Value == DateTime.Today)
                     {
-                        if (timePickerReminder.Value.Value < DateTime.Now)
+                        if (datePickerReminder.Value.Value.Date + timePickerReminder.Value.Value.TimeOfDay < DateTime.Now)
                         {
                             continueSVAR = false;
                         }
