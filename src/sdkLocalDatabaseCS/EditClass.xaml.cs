@@ -27,7 +27,7 @@ namespace sdkLocalDatabaseCS
             string selectedIndex = "";
             if (NavigationContext.QueryString.TryGetValue("selectedItem", out selectedIndex))
             {
-                indexCategory = int.Parse(selectedIndex);
+                indexCategory = App.ViewModel.CategoriesData.IndexOf(App.ViewModel.CategoriesData.First(c => c.Index.Length == int.Parse(selectedIndex)));
                 DataContext = App.ViewModel.CategoriesData[indexCategory];
                 if (NotLoaded)
                 {
@@ -173,7 +173,7 @@ namespace sdkLocalDatabaseCS
             string time72 = "";
 
             string indexAdd = "";
-            for (int i = 0; i < indexCategory; i++)
+            for (int i = 0; i < App.ViewModel.CategoriesData[indexCategory].Index.Length; i++)
             {
                 indexAdd = indexAdd+"a";
             }
@@ -343,8 +343,14 @@ namespace sdkLocalDatabaseCS
                 {
                     if (App.ViewModel.AllExamItems[i].Category.Equals(currentName))
                     {
+                        // The exam's reminder is named after its class, so it moves to the new name.
+                        DateTime? examReminder = r.IsReminderSet(App.ViewModel.AllExamItems[i]) ? r.GetExamReminderTime(App.ViewModel.AllExamItems[i]) : (DateTime?)null;
+                        if (examReminder.HasValue)
+                            r.DeleteExamReminder(App.ViewModel.AllExamItems[i]);
                         App.ViewModel.AllExamItems[i].Category = textBoxTitle.Text.ToLower();
                         App.ViewModel.AllExamItems[i].SubTitle = textBoxTitle.Text.ToLower() + " - on " + App.ViewModel.AllExamItems[i].Date.ToShortDateString();
+                        if (examReminder.HasValue)
+                            r.SetExamReminder(examReminder.Value, App.ViewModel.AllExamItems[i]);
                     }
                 }
 

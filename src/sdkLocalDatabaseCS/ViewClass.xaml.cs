@@ -305,6 +305,14 @@ namespace sdkLocalDatabaseCS
                         }
                     }
 
+                    // 4. Delete it from category list, so that its times no longer count when scheduling again
+                    ToDoCategory categoryItem = App.ViewModel.CategoriesData[index];
+                    ToDoCategory toDoCategory = App.ViewModel.CategoriesList[index];
+
+                    App.ViewModel.DeleteCategoriesList(toDoCategory);
+                    App.ViewModel.DeleteCategoriesData(categoryItem);
+                    App.MyStorage.categoriesListPickerSetIndex(0);
+
                     // schedule again
                     int categoryListIndex = 0;
 
@@ -331,13 +339,6 @@ namespace sdkLocalDatabaseCS
                             }
                         }
                     }
-                    // 4. Finally delete it from category list
-                    ToDoCategory categoryItem = App.ViewModel.CategoriesData[index];
-                    ToDoCategory toDoCategory = App.ViewModel.CategoriesList[index];
-
-                    App.ViewModel.DeleteCategoriesList(toDoCategory);
-                    App.ViewModel.DeleteCategoriesData(categoryItem);
-                    App.MyStorage.categoriesListPickerSetIndex(0);
                 }
                 
                 NavigationService.GoBack();

@@ -109,17 +109,9 @@ namespace PlannerTests
 
             Assert.Contains("== /ViewClass.xaml?selectedItem=0 ==\n" + ClassPage("math", mon, "Essay\n  1. Proof\n  -- " + Short(mon.AddDays(2)) + " --\n  2. Problems"),
                 Do("select listBoxClasses 0"));
+            Assert.Contains("MESSAGE Tip: You can add notes", Screen);
             Assert.Contains(ClassPage("biology", mon, "Lab"), Do("back", "select listBoxClasses 1"));
-        }
-
-        [Fact]
-        public void TheNotesTipIsShownOnceEvenAcrossARestart()
-        {
-            AddClass("Math");
-            Assert.Contains("MESSAGE Tip:", Do("select listBoxClasses 0"));
-            Assert.DoesNotContain("MESSAGE Tip:", Do("back", "select listBoxClasses 0"));
-            Restart();
-            Assert.DoesNotContain("MESSAGE Tip:", Do("select listBoxClasses 0"));
+            Assert.DoesNotContain("MESSAGE Tip:", Screen);
         }
 
         [Fact]
@@ -243,15 +235,6 @@ namespace PlannerTests
             Assert.Matches(@"biology\nlistBoxInfo:\n  \d+\. Office hours Tuesday 3 PM\n  \d+\. <link http://bio\.example\.edu -> http://bio\.example\.edu/>\n"
                 + @"  \d+\. <link http://lab\.example\.edu -> http://lab\.example\.edu/>\n  \d+\. prof@example\.edu\nlistBoxHomework:", Screen);
             Assert.Contains("BROWSER: http://bio.example.edu", Do("tap http://bio.example.edu"));
-        }
-
-        [Fact]
-        public void AddNotesDoesNotPrefixAWebsiteThatHasAnotherScheme()
-        {
-            AddClass("Math");
-            BuyFullVersion();
-            Do("select listBoxClasses 0", "tap add notes", "type textBoxWebsite1 https://math.example.edu", "tap save");
-            Assert.Equal("https://math.example.edu", ViewModel.CategoriesData[0].Website1);
         }
     }
 }

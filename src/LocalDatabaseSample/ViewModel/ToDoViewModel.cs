@@ -73,7 +73,7 @@ namespace LocalDatabaseSample.ViewModel
         private ObservableCollection<ToDoCategory> _categoriesData;
         /// <summary>
         /// A second, separate collection built from the same query as CategoriesData, so changing
-        /// one never changes the other. It is read by position in ReloadClassCollectionFromDB.
+        /// one never changes the other. ReloadClassCollectionFromDB looks categories up in it.
         /// </summary>
         private List<ToDoCategory> _categoriesList;
     
@@ -532,55 +532,54 @@ namespace LocalDatabaseSample.ViewModel
             //easier to manage than a observable because it can be modified with indexes
             var toDoCategoriesInDB = from ToDoCategory category in toDoDB.Categories
                                      select category;
-            // Values outside 0 to 19 match no case, so CategoriesList is not indexed and only the
-            // list refresh below happens. Inside that range, trueClassIndex must be less than
-            // CategoriesList.Count, or the indexer throws. The query declared above is not run
+            // Values outside 0 to 19 match no case, so CategoriesList is not searched and only the
+            // list refresh below happens. Inside that range, CategoriesList must hold a category
+            // whose Index has that length, or reading its ToDos throws. The query declared above is not run
             // until the ToList after this switch, so the switch reads the CategoriesList from the
             // previous load.
             switch (trueClassIndex)
                 {
-                    // Picks the category by its position in CategoriesList but fills the slot
-                    // numbered by the same value. The result is right only when position N in the
-                    // list holds the category whose Index length is N.
-                    case 0: this.Class0Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    // Fills slot N with the to-do items of the category whose Index length is N,
+                    // wherever that category stands in CategoriesList.
+                    case 0: this.Class0Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 1: this.Class1Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 1: this.Class1Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 2: this.Class2Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 2: this.Class2Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 3: this.Class3Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 3: this.Class3Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 4: this.Class4Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 4: this.Class4Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 5: this.Class5Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 5: this.Class5Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 6: this.Class6Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 6: this.Class6Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 7: this.Class7Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 7: this.Class7Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 8: this.Class8Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 8: this.Class8Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 9: this.Class9Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 9: this.Class9Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 10: this.Class10Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 10: this.Class10Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 11: this.Class11Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 11: this.Class11Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 12: this.Class12Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 12: this.Class12Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 13: this.Class13Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 13: this.Class13Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 14: this.Class14Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 14: this.Class14Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 15: this.Class15Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 15: this.Class15Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 16: this.Class16Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 16: this.Class16Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 17: this.Class17Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 17: this.Class17Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 18: this.Class18Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos);
+                    case 18: this.Class18Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos);
                         break;
-                    case 19: this.Class19Items = new ObservableCollection<ToDoItem>(CategoriesList[trueClassIndex].ToDos); 
+                    case 19: this.Class19Items = new ObservableCollection<ToDoItem>(CategoriesList.Find(c => c.Index.Length == trueClassIndex).ToDos); 
                         break;
                 }
             //CategoriesList only reloads when one category is modified.
@@ -780,8 +779,7 @@ namespace LocalDatabaseSample.ViewModel
             //Re-add categoryDataForEdit remove the deleted index
             toDoDB.Categories.InsertOnSubmit(categoryDataForEdit);
             // The edited category is appended to the end of both collections, so its position in
-            // CategoriesList changes even if its Index does not. ReloadClassCollectionFromDB
-            // depends on that position.
+            // CategoriesList changes even if its Index does not.
             CategoriesList.Add(categoryDataForEdit);
             CategoriesData.Add(categoryDataForEdit);
             // Commits the insert of the edited category queued above.
@@ -813,8 +811,7 @@ namespace LocalDatabaseSample.ViewModel
         public void DeleteCategoriesList(ToDoCategory categoryListForDelete)
         {
 
-            // Removing an entry shifts the later entries down by one, so the positions
-            // ReloadClassCollectionFromDB relies on change too.
+            // Removing an entry shifts the later entries down by one.
             CategoriesList.Remove(categoryListForDelete);
             
             // Queued delete of the same category in the database, committed on the next line.
