@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Navigation;
 using Microsoft.Phone.Controls;
@@ -68,11 +69,12 @@ namespace sdkLocalDatabaseCS
                 item.Details = textBoxDetails.Text;
                 item.DueDate = datePickerDueDate.Value.Value;
 
-                // Move the item to its new class's homework list.
+                // Move the item to its new class: both classes' homework sets are made anew from
+                // the items' class names (adding homework sets only the item's side), then their lists.
                 if (oldCategory != category)
                 {
-                    oldCategory.ToDos.Remove(item);
-                    category.ToDos.Add(item);
+                    oldCategory.ToDos.Assign(App.ViewModel.AllToDoItems.Where(t => t.CategoryName == oldCategory.Name).ToList());
+                    category.ToDos.Assign(App.ViewModel.AllToDoItems.Where(t => t.CategoryName == category.Name).ToList());
                     App.ViewModel.ReloadClassCollectionFromDB(oldCategory.Index.Length);
                     App.ViewModel.ReloadClassCollectionFromDB(category.Index.Length);
                 }
