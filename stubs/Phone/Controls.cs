@@ -174,18 +174,9 @@ namespace System.Windows.Controls
         {
         }
 
-        protected virtual void OnNavigatedFrom(NavigationEventArgs e)
-        {
-        }
-
         internal void NavigatedTo(NavigationEventArgs e)
         {
             OnNavigatedTo(e);
-        }
-
-        internal void NavigatedFrom(NavigationEventArgs e)
-        {
-            OnNavigatedFrom(e);
         }
     }
 
@@ -204,17 +195,7 @@ namespace System.Windows.Controls
         }
     }
 
-    public class SelectionChangedEventArgs : RoutedEventArgs
-    {
-        public SelectionChangedEventArgs(IList removedItems, IList addedItems)
-        {
-            RemovedItems = removedItems;
-            AddedItems = addedItems;
-        }
-
-        public IList RemovedItems { get; private set; }
-        public IList AddedItems { get; private set; }
-    }
+    public class SelectionChangedEventArgs : RoutedEventArgs { }
 
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
 
@@ -278,11 +259,9 @@ namespace System.Windows.Controls
             {
                 if (selectedIndex == value)
                     return;
-                object removed = SelectedItem;
                 selectedIndex = value;
                 if (SelectionChanged != null)
-                    SelectionChanged(this, new SelectionChangedEventArgs(removed == null ? new object[0] : new[] { removed },
-                        SelectedItem == null ? new object[0] : new[] { SelectedItem }));
+                    SelectionChanged(this, new SelectionChangedEventArgs());
             }
         }
 
@@ -432,17 +411,7 @@ namespace System.Windows.Navigation
 {
     using Microsoft.Phone.Controls;
 
-    public class NavigationEventArgs : EventArgs
-    {
-        internal NavigationEventArgs(object content, Uri uri)
-        {
-            Content = content;
-            Uri = uri;
-        }
-
-        public object Content { get; private set; }
-        public Uri Uri { get; private set; }
-    }
+    public class NavigationEventArgs : EventArgs { }
 
     public class NavigationFailedEventArgs : EventArgs { }
 

@@ -139,20 +139,13 @@ namespace Microsoft.Phone.Controls
             return true;
         }
 
-        internal void Leave()
-        {
-            if (current != null)
-                current.Page.NavigatedFrom(new NavigationEventArgs(null, current.Uri));
-        }
-
         private void Arrive(Entry to)
         {
-            Leave();
             current = to;
             Content = to.Page;
             to.Page.Navigation = new NavigationService(this);
             to.Page.Context = new NavigationContext(Query(to.Uri));
-            NavigationEventArgs e = new NavigationEventArgs(to.Page, to.Uri);
+            NavigationEventArgs e = new NavigationEventArgs();
             if (Navigated != null)
                 Navigated(this, e);
             to.Page.NavigatedTo(e);
@@ -203,17 +196,7 @@ namespace Microsoft.Phone.Controls
         public object Header { get; set; }
     }
 
-    public class DateTimeValueChangedEventArgs : EventArgs
-    {
-        public DateTimeValueChangedEventArgs(DateTime? oldDateTime, DateTime? newDateTime)
-        {
-            OldDateTime = oldDateTime;
-            NewDateTime = newDateTime;
-        }
-
-        public DateTime? OldDateTime { get; private set; }
-        public DateTime? NewDateTime { get; private set; }
-    }
+    public class DateTimeValueChangedEventArgs : EventArgs { }
 
     /// <summary>The toolkit's date and time pickers: ValueChanged fires when Value changes.</summary>
     public abstract class DateTimePickerBase : Control
@@ -229,10 +212,9 @@ namespace Microsoft.Phone.Controls
             {
                 if (this.value == value)
                     return;
-                DateTime? old = this.value;
                 this.value = value;
                 if (ValueChanged != null)
-                    ValueChanged(this, new DateTimeValueChangedEventArgs(old, value));
+                    ValueChanged(this, new DateTimeValueChangedEventArgs());
             }
         }
 
@@ -310,11 +292,9 @@ namespace Microsoft.Phone.Controls
             {
                 if (Equals(selectedItem, value))
                     return;
-                object removed = selectedItem;
                 selectedItem = value;
                 if (SelectionChanged != null)
-                    SelectionChanged(this, new SelectionChangedEventArgs(removed == null ? new object[0] : new[] { removed },
-                        value == null ? new object[0] : new[] { value }));
+                    SelectionChanged(this, new SelectionChangedEventArgs());
             }
         }
 
@@ -399,7 +379,6 @@ namespace Microsoft.Phone.Shell
         IList Buttons { get; }
         IList MenuItems { get; }
         bool IsVisible { get; set; }
-        bool IsMenuEnabled { get; set; }
     }
 
     [ContentProperty("Buttons")]
@@ -419,7 +398,6 @@ namespace Microsoft.Phone.Shell
         }
 
         public bool IsVisible { get; set; }
-        public bool IsMenuEnabled { get; set; }
     }
 
     public class ApplicationBarMenuItem
@@ -435,10 +413,7 @@ namespace Microsoft.Phone.Shell
         }
     }
 
-    public class ApplicationBarIconButton : ApplicationBarMenuItem
-    {
-        public Uri IconUri { get; set; }
-    }
+    public class ApplicationBarIconButton : ApplicationBarMenuItem { }
 
     public enum IdleDetectionMode { Enabled, Disabled }
 

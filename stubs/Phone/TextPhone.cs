@@ -76,6 +76,13 @@ namespace Microsoft.Phone
             {
                 return "?? " + e.Message + "\n";
             }
+            catch (Exception)
+            {
+                // The app did not handle it: the phone tells the app, then ends it.
+                Application.Current.RaiseUnhandledException();
+                Closed = true;
+                throw;
+            }
         }
 
         private string Run(string command)
@@ -187,7 +194,6 @@ namespace Microsoft.Phone
         /// <summary>The app is sent away and, as the phone may do, ended after Deactivated.</summary>
         private void Deactivate()
         {
-            frame.Leave();
             PhoneApplicationService.Current.RaiseDeactivated();
             awayFrame = frame;
         }

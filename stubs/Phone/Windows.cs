@@ -58,13 +58,6 @@ namespace System.Windows
                 values[dp.Name] = value;
         }
 
-        public object GetValue(DependencyProperty dp)
-        {
-            PropertyInfo property = GetType().GetProperty(dp.Name);
-            object value;
-            return property != null ? property.GetValue(this) : values.TryGetValue(dp.Name, out value) ? value : null;
-        }
-
         internal virtual IEnumerable<DependencyObject> LogicalChildren
         {
             get { return Enumerable.Empty<DependencyObject>(); }
@@ -330,6 +323,12 @@ namespace System.Windows
         public static Application Current { get; private set; }
 
         public event EventHandler<ApplicationUnhandledExceptionEventArgs> UnhandledException;
+
+        internal void RaiseUnhandledException()
+        {
+            if (UnhandledException != null)
+                UnhandledException(this, new ApplicationUnhandledExceptionEventArgs());
+        }
 
         public UIElement RootVisual { get; set; }
 
