@@ -215,6 +215,11 @@ namespace PlannerTests
             Do("select listBoxClasses 2", "tap add", "type newTaskNameTextBox DramaHW", "date datePickerDueDate " + Date(thu), "tap save");
             Assert.Contains(ClassPage("drama", thu, "DramaHW"), Screen);
             Assert.Contains(ClassPage("chem", wed, "ChemHW"), Do("back", "select listBoxClasses 1"));
+
+            Do("back");
+            AddClass("Eve"); // the next free Index, not the one Drama took
+            Restart();
+            Assert.Contains(ClassPage("drama", thu, "DramaHW"), Do("select listBoxClasses 2"));
         }
 
         [Fact]

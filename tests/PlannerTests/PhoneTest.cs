@@ -50,7 +50,10 @@ namespace PlannerTests
         protected string Do(params string[] commands)
         {
             foreach (string command in commands)
+            {
                 Screen = Phone.Do(command);
+                Assert.False(Screen.StartsWith("?? "), command + ": " + Screen);
+            }
             return Screen;
         }
 

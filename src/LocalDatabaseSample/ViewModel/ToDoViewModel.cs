@@ -852,9 +852,10 @@ namespace LocalDatabaseSample.ViewModel
             // comparison is against length 0.
             string previous = "";
 
-            // The query has no orderby, so categories are scanned in the order the table returns
-            // them. The gap check below assumes they arrive in ascending Index length.
+            // Ordered by Index, which for strings of "a" is ascending length, as the gap check
+            // below needs.
             var toDoCategoriesInDB = from ToDoCategory category in toDoDB.Categories
+                                     orderby category.Index
                                      select category;
 
             // Each pass either finds a gap in the lengths and returns at once, or moves s and
