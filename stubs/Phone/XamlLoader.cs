@@ -65,7 +65,10 @@ namespace System.Windows
                 if (dot > 0)
                 {
                     XNamespace owner = a.Name.Namespace == XNamespace.None ? Presentation : a.Name.Namespace;
-                    SetAttached(Resolve(owner, name.Substring(0, dot), component), name.Substring(dot + 1), target, a.Value, component);
+                    MethodInfo attached = Setter(Resolve(owner, name.Substring(0, dot), component), name.Substring(dot + 1));
+                    object value;
+                    if (attached != null && TryConvert(a.Value, attached.GetParameters()[1].ParameterType, out value))
+                        attached.Invoke(null, new[] { target, value });
                     continue;
                 }
                 if (a.Name.Namespace != XNamespace.None)
@@ -89,10 +92,11 @@ namespace System.Windows
                 {
                     Type owner = Resolve(child.Name.Namespace, name.Substring(0, dot), component);
                     PropertyInfo property = owner != null && owner.IsInstanceOfType(target) ? type.GetProperty(name.Substring(dot + 1)) : null;
+                    MethodInfo attached = Setter(owner, name.Substring(dot + 1));
                     if (property != null)
                         Fill(target, property, child, component, names);
-                    else if (owner != null && owner.GetMethod("Set" + name.Substring(dot + 1)) != null)
-                        owner.GetMethod("Set" + name.Substring(dot + 1)).Invoke(null, new[] { target, Create(child.Elements().Single(), component, names) });
+                    else if (attached != null)
+                        attached.Invoke(null, new[] { target, Create(child.Elements().Single(), component, names) });
                     continue;
                 }
                 ContentPropertyAttribute content = (ContentPropertyAttribute)Attribute.GetCustomAttribute(type, typeof(ContentPropertyAttribute), true);
@@ -126,12 +130,10 @@ namespace System.Windows
             }
         }
 
-        private static void SetAttached(Type owner, string property, object target, string text, object component)
+        /// <summary>An attached property's static setter, such as TransitionService.SetNavigationOutTransition; null when the owner has none.</summary>
+        private static MethodInfo Setter(Type owner, string property)
         {
-            MethodInfo setter = owner == null ? null : owner.GetMethod("Set" + property, BindingFlags.Static | BindingFlags.Public);
-            object value;
-            if (setter != null && TryConvert(text, setter.GetParameters()[1].ParameterType, out value))
-                setter.Invoke(null, new[] { target, value });
+            return owner == null ? null : owner.GetMethod("Set" + property, BindingFlags.Static | BindingFlags.Public);
         }
 
         private static void SetText(object target, PropertyInfo property, string text, object component)
