@@ -223,6 +223,23 @@ namespace PlannerTests
         }
 
         [Fact]
+        public void AClassAddedAfterDeletingTheFirstTakesSlotZeroAndShowsOnlyItsOwnHomework()
+        {
+            DateTime wed = Next(DayOfWeek.Wednesday), thu = wed.AddDays(1);
+            AddClass("Alpha");
+            AddClass("Beta");
+            AddHomework("BetaHW", 1, wed);
+            Do("select listBoxClasses 0", "tap delete");
+            AddClass("Gamma");
+            AddHomework("GammaHW", 1, thu);
+
+            Assert.Equal(new[] { "a", "" }, ViewModel.CategoriesData.Select(c => c.Index));
+            Assert.Contains(ClassPage("gamma", thu, "GammaHW"), Do("select listBoxClasses 1"));
+            Assert.Contains("textBoxTitle: [gamma]", Do("tap edit"));
+            Assert.Contains(ClassPage("beta", wed, "BetaHW"), Do("back", "back", "select listBoxClasses 0"));
+        }
+
+        [Fact]
         public void AddNotesIsOfferedOnTrialAndOnTheFullVersionSavesWhatTheClassPageShows()
         {
             AddMathAndBiology();

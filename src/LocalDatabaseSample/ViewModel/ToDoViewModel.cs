@@ -848,9 +848,6 @@ namespace LocalDatabaseSample.ViewModel
             // s gains one "a" for each category scanned, so after k categories without a gap it
             // has length k.
             string s = "";
-            // Holds the Index of the last category scanned; it starts empty so the first
-            // comparison is against length 0.
-            string previous = "";
 
             // Ordered by Index, which for strings of "a" is ascending length, as the gap check
             // below needs.
@@ -858,24 +855,21 @@ namespace LocalDatabaseSample.ViewModel
                                      orderby category.Index
                                      select category;
 
-            // Each pass either finds a gap in the lengths and returns at once, or moves s and
-            // previous forward by one category.
+            // Each pass either finds a gap in the lengths and returns at once, or moves s forward
+            // by one category.
             foreach (ToDoCategory category in toDoCategoriesInDB)
             {
-                // A gap exists when this category's length is more than one beyond the previous
-                // one. Example with indexes "", "a", "aaa": the third pass compares 3 - 1 = 2 with
-                // 1 and returns "aa", the free slot 2.
-                if ((category.Index.Length - 1) > previous.Length)
+                // A gap exists when this category's length is beyond s, which covers the slots of
+                // the categories before it. Example with indexes "a", "aa": the first pass compares
+                // 1 with 0 and returns "", the free slot 0; with "", "a", "aaa" the third pass
+                // compares 3 with 2 and returns "aa", the free slot 2.
+                if (category.Index.Length > s.Length)
                 {
-                    // The returned index is one character longer than the previous category's, so
-                    // its length is the first unused slot after it.
-                    s = previous + "a";
+                    // The length of s is the first unused slot.
                     return s;
                 }
                 // No gap here, so s grows to cover this category's slot and the next one is tried.
                 s = s + "a";
-                // Remembers this category's Index for the next gap check.
-                previous = category.Index;
             }
             // Reached when no gap was found, so the length equals the number of categories and the
             // new index takes the next slot. With an empty table it returns an empty string, which
