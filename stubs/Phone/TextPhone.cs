@@ -42,10 +42,17 @@ namespace Microsoft.Phone
 
         /// <summary>
         /// Starts the app as the phone does: the App object, Launching, then the start page: the app
-        /// manifest's default task, or the page a deep link names.
+        /// manifest's default task, or the testing page, which a developer's deep link names. Any
+        /// other start page is refused and the app is not started, so no start passes a page the
+        /// trial offer guards.
         /// </summary>
         public string Start(string startPage = "/MainPage.xaml")
         {
+            if (startPage != "/MainPage.xaml" && startPage != "/Testing.xaml")
+            {
+                Closed = true;
+                return "?? The phone starts the app on /MainPage.xaml or /Testing.xaml, not on " + startPage + "\n";
+            }
             Current = this;
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.GetCultureInfo("en-US");
             Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
@@ -201,6 +208,8 @@ namespace Microsoft.Phone
         /// <summary>The app comes back: a new App object, Activated, then the page it was on.</summary>
         private void Activate()
         {
+            if (awayFrame == null)
+                throw new NotOnScreen("The app is on the screen; only an app sent away comes back.");
             CreateApp();
             PhoneApplicationService.Current.RaiseActivated();
             frame.Resume(awayFrame);
@@ -234,10 +243,13 @@ namespace Microsoft.Phone
 
         private static void Select(object list, int index)
         {
+            IList<object> items = list is Selector ? ((Selector)list).Shown : ((LongListSelector)list).ItemsSource.Cast<IEnumerable>().SelectMany(g => g.Cast<object>()).ToList();
+            if (index < 0 || index >= items.Count)
+                throw new NotOnScreen("The list shows no item " + index);
             if (list is Selector)
                 ((Selector)list).SelectedIndex = index;
             else
-                ((LongListSelector)list).SelectedItem = ((LongListSelector)list).ItemsSource.Cast<IEnumerable>().SelectMany(g => g.Cast<object>()).ElementAt(index);
+                ((LongListSelector)list).SelectedItem = items[index];
         }
 
         /// <summary>The toolkit's picker pages keep the other half of the old value: the time when a date is picked, and the date when a time is.</summary>

@@ -1,6 +1,7 @@
 // The text-mode phone as a program: it starts the app, then reads the user's commands from
 // standard input, one a line, and prints the screen after each. The end of the input closes the app.
-// An argument names the page to start on, as a deep link does; else the app's main page.
+// The app starts on its main page; an argument may name /Testing.xaml, the one other start page the
+// phone takes (a developer's deep link). Any other page is refused and the app is not started.
 using System;
 using Microsoft.Phone;
 

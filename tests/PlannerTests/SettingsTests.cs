@@ -65,10 +65,13 @@ namespace PlannerTests
         }
 
         [Fact]
-        public void TheTestingPageOpensByItsAddressWithAClassPicker()
+        public void TheTestingPageOpensByItsAddressWithAClassPickerAndNoPageTheTrialGuardsDoes()
         {
             Phone.Close();
             Assert.Contains("ListPicker:", Start("/Testing.xaml"));
+            Phone.Close();
+            Assert.StartsWith("?? ", Start("/AddExam.xaml"));
+            Assert.True(Phone.Closed);
         }
 
         [Fact]
