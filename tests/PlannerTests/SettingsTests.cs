@@ -17,8 +17,7 @@ namespace PlannerTests
             Assert.Contains("2. purchase full version / unlock all the features!", Screen);
             Assert.Contains("STORE:", Do("select listBoxSettings 2"));
             Assert.Contains("reminder the day before: On", Do("back", "select listBoxSettings 0"));
-            Assert.Contains("Power Planner", Do("back", "select listBoxSettings 1"));
-            Assert.Contains("developer information", Screen);
+            Assert.Contains("help\nAdd your classes from the menu on the main page", Do("back", "select listBoxSettings 1"));
             Assert.True(((App)Application.Current).IsTrial);
 
             BuyFullVersion();

@@ -12,7 +12,7 @@ namespace PlannerTests
         public void FirstStartCreatesTheDatabaseAndWelcomesUntilTheFlagIsSaved()
         {
             Assert.True(File.Exists("isostore:/ToDo.sdf"));
-            Assert.Contains("MESSAGE Power Planner: Welcome to Power Planner!", Screen);
+            Assert.Contains("Start by opening the menu below and adding a class!", Screen);
             SettingsData settings = ViewModel.SettingsItems.Single();
             Assert.True(settings.ReminderDayBefore && settings.ReminderDayOf && settings.FirstClass && settings.FirstHomework && settings.FirstViewClass);
 
