@@ -206,7 +206,7 @@ namespace sdkLocalDatabaseCS
         {
             App.ViewModel.CategoriesData[classIndex].Notes = textBoxNotes.Text;
 
-            if (!textBoxWebsite1.Text.Equals("") && !textBoxWebsite1.Text.Contains("http://"))
+            if (!textBoxWebsite1.Text.Equals("") && !textBoxWebsite1.Text.Contains("http://") && !textBoxWebsite1.Text.Contains("https://"))
             {
                 App.ViewModel.CategoriesData[classIndex].Website1 = "http://" + textBoxWebsite1.Text;
             }
@@ -215,7 +215,7 @@ namespace sdkLocalDatabaseCS
                 App.ViewModel.CategoriesData[classIndex].Website1 = textBoxWebsite1.Text;
             }
 
-            if (!textBoxWebsite2.Text.Equals("") && !textBoxWebsite2.Text.Contains("http://"))
+            if (!textBoxWebsite2.Text.Equals("") && !textBoxWebsite2.Text.Contains("http://") && !textBoxWebsite2.Text.Contains("https://"))
             {
                 App.ViewModel.CategoriesData[classIndex].Website2 = "http://" + textBoxWebsite2.Text;
             }
@@ -224,7 +224,7 @@ namespace sdkLocalDatabaseCS
                 App.ViewModel.CategoriesData[classIndex].Website2 = textBoxWebsite2.Text;
             }
 
-            if (!textBoxWebsite3.Text.Equals("") && !textBoxWebsite3.Text.Contains("http://"))
+            if (!textBoxWebsite3.Text.Equals("") && !textBoxWebsite3.Text.Contains("http://") && !textBoxWebsite3.Text.Contains("https://"))
             {
                 App.ViewModel.CategoriesData[classIndex].Website3 = "http://" + textBoxWebsite3.Text;
             }

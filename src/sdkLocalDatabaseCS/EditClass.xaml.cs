@@ -343,13 +343,13 @@ namespace sdkLocalDatabaseCS
                 {
                     if (App.ViewModel.AllExamItems[i].Category.Equals(currentName))
                     {
-                        // The exam's reminder is named after its class, so it moves to the new name.
+                        // The exam's reminder is named after its class, so it moves to the new name, unless it has fired.
                         DateTime? examReminder = r.IsReminderSet(App.ViewModel.AllExamItems[i]) ? r.GetExamReminderTime(App.ViewModel.AllExamItems[i]) : (DateTime?)null;
                         if (examReminder.HasValue)
                             r.DeleteExamReminder(App.ViewModel.AllExamItems[i]);
                         App.ViewModel.AllExamItems[i].Category = textBoxTitle.Text.ToLower();
                         App.ViewModel.AllExamItems[i].SubTitle = textBoxTitle.Text.ToLower() + " - on " + App.ViewModel.AllExamItems[i].Date.ToShortDateString();
-                        if (examReminder.HasValue)
+                        if (examReminder.HasValue && examReminder.Value > DateTime.Now)
                             r.SetExamReminder(examReminder.Value, App.ViewModel.AllExamItems[i]);
                     }
                 }

@@ -900,7 +900,7 @@ namespace sdkLocalDatabaseCS
                 textBoxTue.Text = textBoxFri.Text;
                 textBoxWed.Text = textBoxFri.Text;
                 textBoxMon.Text = textBoxFri.Text;
-                textBoxFri.Text = textBoxFri.Text;
+                textBoxThu.Text = textBoxFri.Text;
                 textBoxSat.Text = textBoxFri.Text;
                 textBoxSun.Text = textBoxFri.Text;
             }

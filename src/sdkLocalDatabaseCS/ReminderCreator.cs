@@ -615,18 +615,35 @@ namespace sdkLocalDatabaseCS
             }
             else
             {
-                dayBeforeReminderLatest = taskDueDate.AddDays(-1);
-                dayBeforeReminderLatest = dayBeforeReminderLatest.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[0].Time12).Hour);
-                dayBeforeReminderLatest = dayBeforeReminderLatest.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[0].Time12).Minute + 10);
+                if (!App.ViewModel.CategoriesData[0].Time12.Equals(""))
+                {
+                    dayBeforeReminderLatest = taskDueDate.AddDays(-1);
+                    dayBeforeReminderLatest = dayBeforeReminderLatest.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[0].Time12).Hour);
+                    dayBeforeReminderLatest = dayBeforeReminderLatest.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[0].Time12).Minute + 10);
+                }
+                else
+                {
+                    dayBeforeReminderLatest = DateTime.MinValue;
+                }
 
                 for (int i = 1; i < App.ViewModel.CategoriesData.Count; i++)
                 {
-                    if (DateTime.Parse(App.ViewModel.CategoriesData[i].Time12) > DateTime.Parse(App.ViewModel.CategoriesData[i - 1].Time12))
+                    if (!App.ViewModel.CategoriesData[i].Time12.Equals(""))
                     {
-                        dayBeforeReminderLatest = taskDueDate.AddDays(-1);
-                        dayBeforeReminderLatest = dayBeforeReminderLatest.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time12).Hour);
-                        dayBeforeReminderLatest = dayBeforeReminderLatest.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time12).Minute + 10);
+                        DateTime testCases = taskDueDate.AddDays(-1);
+                        testCases = testCases.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time12).Hour);
+                        testCases = testCases.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time12).Minute + 10);
+
+                        if (testCases > dayBeforeReminderLatest)
+                        {
+                            dayBeforeReminderLatest = testCases;
+                        }
                     }
+                }
+                if (dayBeforeReminderLatest == DateTime.MinValue)
+                {
+                    dayBeforeReminderLatest = taskDueDate.AddDays(-1);
+                    dayBeforeReminderLatest = dayBeforeReminderLatest.AddHours(15);
                 }
             }
             return dayBeforeReminderLatest;
@@ -672,7 +689,10 @@ namespace sdkLocalDatabaseCS
                         singleReminder.Content = "You have one incomplete assignment due today: " + remaining;
 
                         ScheduledActionService.Remove(name);
-                        ScheduledActionService.Add(singleReminder);
+                        if (singleReminder.BeginTime > DateTime.Now)
+                        {
+                            ScheduledActionService.Add(singleReminder);
+                        }
                     }
                 }
             }
@@ -719,7 +739,10 @@ namespace sdkLocalDatabaseCS
                         singleReminder.Content = "You have one assignment due tomorrow: " + remaining;
                                 
                         ScheduledActionService.Remove(name);
-                        ScheduledActionService.Add(singleReminder);
+                        if (singleReminder.BeginTime > DateTime.Now)
+                        {
+                            ScheduledActionService.Add(singleReminder);
+                        }
                     }
                 }
             }

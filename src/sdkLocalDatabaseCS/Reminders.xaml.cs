@@ -89,6 +89,7 @@ namespace sdkLocalDatabaseCS
             App.ViewModel.SettingsItems[0].ReminderDayBefore = (bool)toggleSwitchDayBefore.IsChecked;
             App.ViewModel.SettingsItems[0].ReminderDayOf = (bool)toggleSwitchDayOf.IsChecked;
             App.ViewModel.SaveChangesToDB();
+            e.Cancel = true;
             NavigationService.GoBack();
         }
     }

@@ -7,6 +7,7 @@ using LocalDatabaseSample.Model;
 using Microsoft.Phone.Marketplace;
 using Microsoft.Phone.Shell;
 using System.Windows.Data;
+using System.Windows.Markup;
 
 namespace sdkLocalDatabaseCS
 {
@@ -19,12 +20,8 @@ namespace sdkLocalDatabaseCS
 
 			ListPicker pickCategoty = new ListPicker();
 
-			DataTemplate pickerItemTemplate = new DataTemplate();
-			Binding binding = new Binding("Name");
-			binding.Source = App.ViewModel.CategoriesList;
-			TextBlock txtBlock = new TextBlock();
-			txtBlock.SetBinding(TextBlock.TextProperty, binding);
-			pickerItemTemplate.SetValue(TextBlock.TextProperty, txtBlock);
+			DataTemplate pickerItemTemplate = (DataTemplate)XamlReader.Load("<DataTemplate xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\"><TextBlock Text=\"{Binding Name}\"/></DataTemplate>");
+			pickCategoty.ItemsSource = App.ViewModel.CategoriesList;
 			pickCategoty.ItemTemplate = pickerItemTemplate;
 
 			ContentPanel.Children.Add(pickCategoty);

@@ -11,6 +11,15 @@ using Microsoft.Phone;
 
 namespace System.Windows.Markup
 {
+    /// <summary>Builds an object, such as a DataTemplate, from a string of XAML, as the phone's XAML reader does.</summary>
+    public static class XamlReader
+    {
+        public static object Load(string xaml)
+        {
+            return XamlLoader.Create(Xml.Linq.XElement.Parse(xaml), null, new Dictionary<string, object>());
+        }
+    }
+
     /// <summary>Names the property that a XAML element's child elements fill.</summary>
     [AttributeUsage(AttributeTargets.Class, Inherited = true)]
     public sealed class ContentPropertyAttribute : Attribute
@@ -84,7 +93,6 @@ namespace System.Windows.Controls
 
     public class TextBlock : FrameworkElement
     {
-        public static readonly DependencyProperty TextProperty = new DependencyProperty("Text");
         private string text;
 
         public string Text

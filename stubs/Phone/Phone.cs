@@ -126,13 +126,17 @@ namespace Microsoft.Phone.Controls
             Arrive(top);
         }
 
-        /// <summary>The back key: the page may cancel it; else the frame goes back, or the app closes (returns false).</summary>
+        /// <summary>
+        /// The back key: the page may cancel it; else the frame goes back, or the app closes (returns false).
+        /// A navigation the page asked for and did not cancel the key for is carried out first, so the frame goes back after it.
+        /// </summary>
         internal bool BackKey()
         {
             CancelEventArgs e = new CancelEventArgs();
             current.Page.BackKeyPress(e);
-            if (e.Cancel || HasPending)
+            if (e.Cancel)
                 return true;
+            DoPendingNavigation();
             if (!CanGoBack)
                 return false;
             GoBack();
@@ -523,7 +527,8 @@ namespace Microsoft.Phone.Scheduler
 
     /// <summary>
     /// The phone's list of scheduled reminders. It belongs to the phone, not the app, so it is kept
-    /// in the file "reminders" in the phone's folder and outlives the app.
+    /// in the file "reminders" in the phone's folder and outlives the app. A reminder that has fired
+    /// stays in the list; one whose begin time has passed is not taken.
     /// </summary>
     public static class ScheduledActionService
     {
@@ -539,6 +544,8 @@ namespace Microsoft.Phone.Scheduler
             List<Reminder> all = Load();
             if (all.Any(r => r.Name == action.Name))
                 throw new InvalidOperationException("BNS Error: The action is already exists. " + action.Name);
+            if (action.BeginTime <= DateTime.Now)
+                throw new InvalidOperationException("BNS Error: The begin time is not in the future. " + action.Name);
             all.Add((Reminder)action);
             Save(all);
         }

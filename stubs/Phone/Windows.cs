@@ -28,7 +28,7 @@ namespace System.Windows
 
     public class Style { }
 
-    /// <summary>A property that code names through a static field, such as TextBlock.TextProperty.</summary>
+    /// <summary>A property that code names through a static field, such as the transition properties.</summary>
     public class DependencyProperty
     {
         internal readonly string Name;
@@ -133,7 +133,7 @@ namespace System.Windows
         public void Update()
         {
             Detach();
-            object value = binding.Source ?? target.InheritedDataContext;
+            object value = target.InheritedDataContext;
             if (value == null)
                 return;
             if (!string.IsNullOrEmpty(binding.Path.Path))
@@ -218,11 +218,6 @@ namespace System.Windows
                     return element.NameScope.TryGetValue(name, out found) ? found : null;
             }
             return null;
-        }
-
-        public void SetBinding(DependencyProperty dp, Binding binding)
-        {
-            Bind(dp.Name, binding);
         }
 
         /// <summary>Raises Loaded here and below, as the real tree does when it is shown.</summary>
@@ -387,7 +382,6 @@ namespace System.Windows.Data
         }
 
         public PropertyPath Path { get; set; }
-        public object Source { get; set; }
         public IValueConverter Converter { get; set; }
         public object ConverterParameter { get; set; }
         public string StringFormat { get; set; }

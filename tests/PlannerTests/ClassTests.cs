@@ -122,6 +122,7 @@ namespace PlannerTests
             AddHomework("Essay", 0, mon);
             BuyFullVersion();
             AddExam("Midterm", 0, mon.AddDays(2));
+            Fire(ExamReminder(ViewModel.AllExamItems.Single()).Name);
 
             Assert.Contains("textBoxTitle: [math]\n[x] Monday (checkBoxMon)\ntimePickerMonStart: 9:00 AM\ntimePickerMonEnd: 9:50 AM\ntextBoxMon: [A101]",
                 Do("select listBoxClasses 0", "tap edit"));
@@ -135,6 +136,7 @@ namespace PlannerTests
             Assert.Equal(new[] { "algebra", "ALGEBRA", "10:00 AM", "biology", "algebra", "algebra - due " + Short(mon), "algebra", "algebra - on " + Short(exam.Date) },
                 new[] { a.Name, a.NameCapital, a.Time11, ViewModel.CategoriesData[1].Name, essay.CategoryName, essay.SubTitleIncomplete, exam.Category, exam.SubTitle });
             Assert.Null(Homework("P", "math", mon));
+            Assert.Null(ExamReminder(exam)); // it had fired
             Assert.Equal(mon.AddHours(9), Homework("P", "algebra", mon).BeginTime);
             Assert.Contains("Essay / algebra - due " + Short(mon), Restart());
         }
@@ -249,13 +251,13 @@ namespace PlannerTests
 
             BuyFullVersion();
             Do("tap add notes", "type textBoxNotes Office hours Tuesday 3 PM", "type textBoxWebsite1 bio.example.edu",
-                "type textBoxWebsite3 http://lab.example.edu", "type textBoxEmail2 prof@example.edu", "tap save");
+                "type textBoxWebsite3 https://lab.example.edu", "type textBoxEmail2 prof@example.edu", "tap save");
 
             ToDoCategory b = ViewModel.CategoriesData[1];
-            Assert.Equal(new[] { "Office hours Tuesday 3 PM", "http://bio.example.edu", "", "http://lab.example.edu", "", "prof@example.edu", "", "" },
+            Assert.Equal(new[] { "Office hours Tuesday 3 PM", "http://bio.example.edu", "", "https://lab.example.edu", "", "prof@example.edu", "", "" },
                 new[] { b.Notes, b.Website1, b.Website2, b.Website3, b.Email1, b.Email2, b.Email3, ViewModel.CategoriesData[0].Notes });
             Assert.Matches(@"biology\nlistBoxInfo:\n  \d+\. Office hours Tuesday 3 PM\n  \d+\. <link http://bio\.example\.edu -> http://bio\.example\.edu/>\n"
-                + @"  \d+\. <link http://lab\.example\.edu -> http://lab\.example\.edu/>\n  \d+\. prof@example\.edu\nlistBoxHomework:", Screen);
+                + @"  \d+\. <link https://lab\.example\.edu -> https://lab\.example\.edu/>\n  \d+\. prof@example\.edu\nlistBoxHomework:", Screen);
             Assert.Contains("BROWSER: http://bio.example.edu", Do("tap http://bio.example.edu"));
         }
     }

@@ -129,6 +129,22 @@ namespace PlannerTests
         }
 
         [Fact]
+        public void CompletingHomeworkAfterItsRemindersFiredDropsThem()
+        {
+            AddClass("Math");
+            AddHomework("Essay", 0, Due);
+            AddHomework("Worksheet", 0, Due);
+            Fire(Name("Pmath", Due));
+            Fire(Name("PDmath", Due));
+
+            Open("Essay");
+            Assert.Contains("== /MainPage.xaml ==", Do("tap complete"));
+            Assert.True(ViewModel.AllToDoItems.Single(t => t.ItemName == "Essay").IsComplete);
+            Assert.Null(Reminder(Name("Pmath", Due)));
+            Assert.Null(Reminder(Name("PDmath", Due)));
+        }
+
+        [Fact]
         public void ViewShowsOverdueTodayAndTomorrow()
         {
             AddClass("Math");

@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using LocalDatabaseSample.ViewModel;
 using Microsoft.Phone;
@@ -85,6 +87,13 @@ namespace PlannerTests
         protected static Reminder Reminder(string name)
         {
             return (Reminder)ScheduledActionService.Find(name);
+        }
+
+        /// <summary>The phone's clock passes the reminder's begin time: it has fired and stays in the phone's list (the file "reminders").</summary>
+        protected static void Fire(string name)
+        {
+            File.WriteAllLines("reminders", File.ReadAllLines("reminders").Select(line => !line.StartsWith(name + "\t") ? line
+                : name + "\t" + DateTime.Now.AddMinutes(-1).ToString("s", CultureInfo.InvariantCulture) + line.Substring(line.IndexOf('\t', name.Length + 1))));
         }
 
         /// <summary>The store never sells; only a test makes the app believe it was bought.</summary>

@@ -66,8 +66,10 @@ namespace PlannerTests
         [Fact]
         public void TheTestingPageOpensByItsAddressWithAClassPickerAndNoPageTheTrialGuardsDoes()
         {
+            AddClass("Math");
+            AddClass("History");
             Phone.Close();
-            Assert.Contains("ListPicker:", Start("/Testing.xaml"));
+            Assert.Contains("ListPicker: math  (0 math, 1 history)", Start("/Testing.xaml"));
             Phone.Close();
             Assert.StartsWith("?? ", Start("/AddExam.xaml"));
             Assert.True(Phone.Closed);
