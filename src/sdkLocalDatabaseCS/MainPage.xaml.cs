@@ -43,14 +43,14 @@ namespace sdkLocalDatabaseCS
 
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
         {
-            var todoByDate = from todo in App.ViewModel.AllToDoItems.Cast<LocalDatabaseSample.Model.ToDoItem>()
+            var todoByDate = from todo in App.ViewModel.AllToDoItems
                              group todo by todo.DueDate into c
                              orderby c.Key
                              select new PublicGrouping<DateTime, LocalDatabaseSample.Model.ToDoItem>(c);
 
             longListSelectorHomework.ItemsSource = todoByDate;
 
-            var examByDate = from exam in App.ViewModel.AllExamItems.Cast<LocalDatabaseSample.Model.ExamItem>()
+            var examByDate = from exam in App.ViewModel.AllExamItems
                              group exam by exam.Date into c
                              orderby c.Key
                              select new PublicGrouping<DateTime, LocalDatabaseSample.Model.ExamItem>(c);

@@ -12,11 +12,11 @@ namespace sdkLocalDatabaseCS
         {
             string nameP = "P";
             string nameC = App.ViewModel.CategoriesData[index].Name;
-            string name = nameP + nameC + ((DateTime)taskDueDate.Date).ToString();
+            string name = nameP + nameC + taskDueDate.Date.ToString();
 
             string nameDP = "PD";
             string nameDC = App.ViewModel.CategoriesData[index].Name;
-            string nameD = nameDP + nameDC + ((DateTime)taskDueDate.Date).ToString();
+            string nameD = nameDP + nameDC + taskDueDate.Date.ToString();
 
 
 
@@ -655,7 +655,7 @@ namespace sdkLocalDatabaseCS
             {
                 int count = 0;
                 string remaining = "";
-                string name = "P" + item.CategoryName + ((DateTime)item.DueDate.Date).ToString();
+                string name = "P" + item.CategoryName + item.DueDate.Date.ToString();
 
                 ScheduledAction reminder = ScheduledActionService.Find(name);
 
@@ -705,7 +705,7 @@ namespace sdkLocalDatabaseCS
                 int count = 0;
                 string remaining = "";
 
-                string name = "PD" + item.CategoryName + ((DateTime)item.DueDate.Date).ToString();
+                string name = "PD" + item.CategoryName + item.DueDate.Date.ToString();
 
                 ScheduledAction reminder = ScheduledActionService.Find(name);
 
@@ -753,7 +753,7 @@ namespace sdkLocalDatabaseCS
         {
             if (App.ViewModel.SettingsItems[0].ReminderDayOf)
             {
-                string name = "P" + item.CategoryName + ((DateTime)item.DueDate.Date).ToString();
+                string name = "P" + item.CategoryName + item.DueDate.Date.ToString();
 
                 ScheduledAction reminder = ScheduledActionService.Find(name);
 
@@ -765,7 +765,7 @@ namespace sdkLocalDatabaseCS
 
             if (App.ViewModel.SettingsItems[0].ReminderDayBefore)
             {
-                string name = "PD" + item.CategoryName + ((DateTime)item.DueDate.Date).ToString();
+                string name = "PD" + item.CategoryName + item.DueDate.Date.ToString();
 
                 ScheduledAction reminder = ScheduledActionService.Find(name);
 
@@ -781,7 +781,7 @@ namespace sdkLocalDatabaseCS
         {
             for (int i = 0; i < App.ViewModel.AllToDoItems.Count; i++)
             {
-                string name = "P" + App.ViewModel.AllToDoItems[i].CategoryName + ((DateTime)App.ViewModel.AllToDoItems[i].DueDate.Date).ToString();
+                string name = "P" + App.ViewModel.AllToDoItems[i].CategoryName + App.ViewModel.AllToDoItems[i].DueDate.Date.ToString();
 
                 ScheduledAction reminder = ScheduledActionService.Find(name);
 
@@ -796,7 +796,7 @@ namespace sdkLocalDatabaseCS
         {
             for (int i = 0; i < App.ViewModel.AllToDoItems.Count; i++)
             {
-                string name = "PD" + App.ViewModel.AllToDoItems[i].CategoryName + ((DateTime)App.ViewModel.AllToDoItems[i].DueDate.Date).ToString();
+                string name = "PD" + App.ViewModel.AllToDoItems[i].CategoryName + App.ViewModel.AllToDoItems[i].DueDate.Date.ToString();
 
                 ScheduledAction reminder = ScheduledActionService.Find(name);
 
@@ -811,7 +811,7 @@ namespace sdkLocalDatabaseCS
         {
             if (App.ViewModel.SettingsItems[0].ReminderDayOf)
             {
-                string name = "P" + item.CategoryName + ((DateTime)item.DueDate.Date).ToString();
+                string name = "P" + item.CategoryName + item.DueDate.Date.ToString();
 
                 ScheduledAction reminder = ScheduledActionService.Find(name);
 
@@ -826,7 +826,7 @@ namespace sdkLocalDatabaseCS
         {
             if (App.ViewModel.SettingsItems[0].ReminderDayBefore)
             {
-                string name = "PD" + item.CategoryName + ((DateTime)item.DueDate.Date).ToString();
+                string name = "PD" + item.CategoryName + item.DueDate.Date.ToString();
 
                 ScheduledAction reminder = ScheduledActionService.Find(name);
 
@@ -841,7 +841,7 @@ namespace sdkLocalDatabaseCS
         {
             string nameP = "P";
             string nameC = item.CategoryName;
-            string name = nameP + nameC + ((DateTime)item.DueDate.Date).ToString();
+            string name = nameP + nameC + item.DueDate.Date.ToString();
             string task = item.ItemName;
 
             DateTime latestDateTime = item.DueDate;
@@ -1000,7 +1000,7 @@ namespace sdkLocalDatabaseCS
 
             string nameDP = "PD";
             string nameDC = App.ViewModel.CategoriesData[index].Name;
-            string nameD = nameDP + nameDC + ((DateTime)latestDateTime.Date).ToString();
+            string nameD = nameDP + nameDC + latestDateTime.Date.ToString();
 
             string taskD = item.ItemName;
 

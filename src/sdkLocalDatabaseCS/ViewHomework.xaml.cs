@@ -23,9 +23,9 @@ namespace sdkLocalDatabaseCS
         {
             base.OnNavigatedTo(e);
             // Outputs the values of the items in the database to the screenss.
-            homeworkTitle.Text = item.ItemName as String;
-            homeworkClass.Text = item.CategoryName as String;
-            homeworkDetails.Text = item.Details as String;
+            homeworkTitle.Text = item.ItemName;
+            homeworkClass.Text = item.CategoryName;
+            homeworkDetails.Text = item.Details;
 
             // Sets the text indicating date information based on given date.
             DateTime dueDate = item.DueDate;
