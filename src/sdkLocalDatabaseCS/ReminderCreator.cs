@@ -10,13 +10,9 @@ namespace sdkLocalDatabaseCS
     {
         public void SetReminderHourBefore(int index, string taskName, DateTime taskDueDate)
         {
-            string nameP = "P";
-            string nameC = App.ViewModel.CategoriesData[index].Name;
-            string name = nameP + nameC + taskDueDate.Date.ToString();
+            string name = "P" + App.ViewModel.CategoriesData[index].Name + taskDueDate.Date.ToString();
 
-            string nameDP = "PD";
-            string nameDC = App.ViewModel.CategoriesData[index].Name;
-            string nameD = nameDP + nameDC + taskDueDate.Date.ToString();
+            string nameD = "PD" + App.ViewModel.CategoriesData[index].Name + taskDueDate.Date.ToString();
 
 
 
@@ -839,9 +835,7 @@ namespace sdkLocalDatabaseCS
 
         public void SetReminderDayOf(ToDoItem item, int index)
         {
-            string nameP = "P";
-            string nameC = item.CategoryName;
-            string name = nameP + nameC + item.DueDate.Date.ToString();
+            string name = "P" + item.CategoryName + item.DueDate.Date.ToString();
             string task = item.ItemName;
 
             DateTime latestDateTime = item.DueDate;
@@ -998,9 +992,7 @@ namespace sdkLocalDatabaseCS
             DateTime latestDateTime = item.DueDate;
 
 
-            string nameDP = "PD";
-            string nameDC = App.ViewModel.CategoriesData[index].Name;
-            string nameD = nameDP + nameDC + latestDateTime.Date.ToString();
+            string nameD = "PD" + App.ViewModel.CategoriesData[index].Name + latestDateTime.Date.ToString();
 
             string taskD = item.ItemName;
 
