@@ -16,8 +16,8 @@ namespace sdkLocalDatabaseCS
 
 
 
-            DateTime nineAmClass = DateTime.MinValue;
-            bool is9AM = false;
+            DateTime hourBeforeClass = DateTime.MinValue;
+            bool noClassThatDay = false;
 
             if (App.ViewModel.SettingsItems[0].ReminderDayOf)
             {
@@ -27,96 +27,96 @@ namespace sdkLocalDatabaseCS
                     {
                         if (App.ViewModel.CategoriesData[index].Time11.Equals(""))
                         {
-                            is9AM = true;
+                            noClassThatDay = true;
                         }
                         else
                         {
-                            nineAmClass = taskDueDate.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time11).Hour - 1);
-                            nineAmClass = nineAmClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time11).Minute);
+                            hourBeforeClass = taskDueDate.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time11).Hour - 1);
+                            hourBeforeClass = hourBeforeClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time11).Minute);
                         }
                     }
                     else if (taskDueDate.DayOfWeek.ToString().Equals("Tuesday"))
                     {
                         if (App.ViewModel.CategoriesData[index].Time21.Equals(""))
                         {
-                            is9AM = true;
+                            noClassThatDay = true;
                         }
                         else
                         {
-                            nineAmClass = taskDueDate.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time21).Hour - 1);
-                            nineAmClass = nineAmClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time21).Minute);
+                            hourBeforeClass = taskDueDate.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time21).Hour - 1);
+                            hourBeforeClass = hourBeforeClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time21).Minute);
                         }
                     }
                     else if (taskDueDate.DayOfWeek.ToString().Equals("Wednesday"))
                     {
                         if (App.ViewModel.CategoriesData[index].Time31.Equals(""))
                         {
-                            is9AM = true;
+                            noClassThatDay = true;
                         }
                         else
                         {
-                            nineAmClass = taskDueDate.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time31).Hour - 1);
-                            nineAmClass = nineAmClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time31).Minute);
+                            hourBeforeClass = taskDueDate.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time31).Hour - 1);
+                            hourBeforeClass = hourBeforeClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time31).Minute);
                         }
                     }
                     else if (taskDueDate.DayOfWeek.ToString().Equals("Thursday"))
                     {
                         if(App.ViewModel.CategoriesData[index].Time41.Equals(""))
                         {
-                            is9AM = true;
+                            noClassThatDay = true;
                         }
                         else
                         {
-                            nineAmClass = taskDueDate.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time41).Hour - 1);
-                            nineAmClass = nineAmClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time41).Minute);
+                            hourBeforeClass = taskDueDate.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time41).Hour - 1);
+                            hourBeforeClass = hourBeforeClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time41).Minute);
                         }
                     }
                     else if (taskDueDate.DayOfWeek.ToString().Equals("Friday"))
                     {
                         if(App.ViewModel.CategoriesData[index].Time51.Equals(""))
                         {
-                            is9AM = true;
+                            noClassThatDay = true;
                         }
                         else
                         {
-                            nineAmClass = taskDueDate.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time51).Hour - 1);
-                            nineAmClass = nineAmClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time51).Minute);
+                            hourBeforeClass = taskDueDate.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time51).Hour - 1);
+                            hourBeforeClass = hourBeforeClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time51).Minute);
                         }
                     }
                     else if (taskDueDate.DayOfWeek.ToString().Equals("Saturday"))
                     {
                         if (App.ViewModel.CategoriesData[index].Time61.Equals(""))
                         {
-                            is9AM = true;
+                            noClassThatDay = true;
                         }
                         else
                         {
-                            nineAmClass = taskDueDate.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time61).Hour - 1);
-                            nineAmClass = nineAmClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time61).Minute);
+                            hourBeforeClass = taskDueDate.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time61).Hour - 1);
+                            hourBeforeClass = hourBeforeClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time61).Minute);
                         }
                     }
                     else
                     {
                         if(App.ViewModel.CategoriesData[index].Time71.Equals(""))
                         {
-                            is9AM = true;
+                            noClassThatDay = true;
                         }
                         else
                         {
-                            nineAmClass = taskDueDate.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time71).Hour - 1);
-                            nineAmClass = nineAmClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time71).Minute);
+                            hourBeforeClass = taskDueDate.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time71).Hour - 1);
+                            hourBeforeClass = hourBeforeClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time71).Minute);
                         }
                     }
 
-                    ScheduledAction reminderDPlus = ScheduledActionService.Find(name);
+                    ScheduledAction reminder = ScheduledActionService.Find(name);
 
-                    if (reminderDPlus != null)
+                    if (reminder != null)
                     {
                         ScheduledActionService.Remove(name);
 
                         Reminder todayReminder;
 
-                        if (is9AM)
+                        if (noClassThatDay)
                         {
                             todayReminder = new Reminder(name);
                             todayReminder.BeginTime = taskDueDate.AddHours(18);
@@ -126,7 +126,7 @@ namespace sdkLocalDatabaseCS
                         else
                         {
                             todayReminder = new Reminder(name);
-                            todayReminder.BeginTime = nineAmClass;
+                            todayReminder.BeginTime = hourBeforeClass;
                             todayReminder.Title = App.ViewModel.CategoriesData[index].NameCapital;
                             todayReminder.Content = "Your class starts in less than an hour, and you haven't completed multiple assignments!";
                         }
@@ -140,7 +140,7 @@ namespace sdkLocalDatabaseCS
                     {
                         Reminder todayReminder;
 
-                        if (is9AM) 
+                        if (noClassThatDay) 
                         {
                             todayReminder = new Reminder(name);
                             todayReminder.BeginTime = taskDueDate.AddHours(18);
@@ -150,7 +150,7 @@ namespace sdkLocalDatabaseCS
                         else
                         {
                             todayReminder = new Reminder(name);
-                            todayReminder.BeginTime = nineAmClass;
+                            todayReminder.BeginTime = hourBeforeClass;
                             todayReminder.Title = App.ViewModel.CategoriesData[index].NameCapital;
                             todayReminder.Content = "Your class starts in less than an hour, and you haven't completed: " + taskName;
                         }
@@ -165,7 +165,7 @@ namespace sdkLocalDatabaseCS
 
             if (App.ViewModel.SettingsItems[0].ReminderDayBefore && taskDueDate > DateTime.Today)
             {
-                DateTime testCases;
+                DateTime dayBeforeTest;
 
                 DateTime dayBeforeReminderLatest = new DateTime();
 
@@ -207,13 +207,13 @@ namespace sdkLocalDatabaseCS
                         {
                             if (!App.ViewModel.CategoriesData[i].Time72.Equals(""))
                             {
-                                testCases = taskDueDate.AddDays(-1);
-                                testCases = testCases.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time72).Hour);
-                                testCases = testCases.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time72).Minute + 10);
+                                dayBeforeTest = taskDueDate.AddDays(-1);
+                                dayBeforeTest = dayBeforeTest.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time72).Hour);
+                                dayBeforeTest = dayBeforeTest.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time72).Minute + 10);
 
-                                if (testCases > dayBeforeReminderLatest)
+                                if (dayBeforeTest > dayBeforeReminderLatest)
                                 {
-                                    dayBeforeReminderLatest = testCases;
+                                    dayBeforeReminderLatest = dayBeforeTest;
                                 }
                             }
                         }
@@ -263,13 +263,13 @@ namespace sdkLocalDatabaseCS
                         {
                             if (!App.ViewModel.CategoriesData[i].Time12.Equals(""))
                             {
-                                testCases = taskDueDate.AddDays(-1);
-                                testCases = testCases.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time12).Hour);
-                                testCases = testCases.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time12).Minute + 10);
+                                dayBeforeTest = taskDueDate.AddDays(-1);
+                                dayBeforeTest = dayBeforeTest.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time12).Hour);
+                                dayBeforeTest = dayBeforeTest.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time12).Minute + 10);
 
-                                if (testCases > dayBeforeReminderLatest)
+                                if (dayBeforeTest > dayBeforeReminderLatest)
                                 {
-                                    dayBeforeReminderLatest = testCases;
+                                    dayBeforeReminderLatest = dayBeforeTest;
                                 }
                             }
                         }
@@ -318,13 +318,13 @@ namespace sdkLocalDatabaseCS
                         {
                             if (!App.ViewModel.CategoriesData[i].Time22.Equals(""))
                             {
-                                testCases = taskDueDate.AddDays(-1);
-                                testCases = testCases.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time22).Hour);
-                                testCases = testCases.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time22).Minute + 10);
+                                dayBeforeTest = taskDueDate.AddDays(-1);
+                                dayBeforeTest = dayBeforeTest.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time22).Hour);
+                                dayBeforeTest = dayBeforeTest.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time22).Minute + 10);
 
-                                if (testCases > dayBeforeReminderLatest)
+                                if (dayBeforeTest > dayBeforeReminderLatest)
                                 {
-                                    dayBeforeReminderLatest = testCases;
+                                    dayBeforeReminderLatest = dayBeforeTest;
                                 }
                             }
                         }
@@ -373,13 +373,13 @@ namespace sdkLocalDatabaseCS
                         {
                             if (!App.ViewModel.CategoriesData[i].Time32.Equals(""))
                             {
-                                testCases = taskDueDate.AddDays(-1);
-                                testCases = testCases.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time32).Hour);
-                                testCases = testCases.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time32).Minute + 10);
+                                dayBeforeTest = taskDueDate.AddDays(-1);
+                                dayBeforeTest = dayBeforeTest.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time32).Hour);
+                                dayBeforeTest = dayBeforeTest.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time32).Minute + 10);
 
-                                if (testCases > dayBeforeReminderLatest)
+                                if (dayBeforeTest > dayBeforeReminderLatest)
                                 {
-                                    dayBeforeReminderLatest = testCases;
+                                    dayBeforeReminderLatest = dayBeforeTest;
                                 }
                             }
                         }
@@ -428,13 +428,13 @@ namespace sdkLocalDatabaseCS
                         {
                             if (!App.ViewModel.CategoriesData[i].Time42.Equals(""))
                             {
-                                testCases = taskDueDate.AddDays(-1);
-                                testCases = testCases.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time42).Hour);
-                                testCases = testCases.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time42).Minute + 10);
+                                dayBeforeTest = taskDueDate.AddDays(-1);
+                                dayBeforeTest = dayBeforeTest.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time42).Hour);
+                                dayBeforeTest = dayBeforeTest.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time42).Minute + 10);
 
-                                if (testCases > dayBeforeReminderLatest)
+                                if (dayBeforeTest > dayBeforeReminderLatest)
                                 {
-                                    dayBeforeReminderLatest = testCases;
+                                    dayBeforeReminderLatest = dayBeforeTest;
                                 }
                             }
                         }
@@ -483,13 +483,13 @@ namespace sdkLocalDatabaseCS
                         {
                             if (!App.ViewModel.CategoriesData[i].Time52.Equals(""))
                             {
-                                testCases = taskDueDate.AddDays(-1);
-                                testCases = testCases.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time52).Hour);
-                                testCases = testCases.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time52).Minute + 10);
+                                dayBeforeTest = taskDueDate.AddDays(-1);
+                                dayBeforeTest = dayBeforeTest.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time52).Hour);
+                                dayBeforeTest = dayBeforeTest.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time52).Minute + 10);
 
-                                if (testCases > dayBeforeReminderLatest)
+                                if (dayBeforeTest > dayBeforeReminderLatest)
                                 {
-                                    dayBeforeReminderLatest = testCases;
+                                    dayBeforeReminderLatest = dayBeforeTest;
                                 }
                             }
                         }
@@ -538,13 +538,13 @@ namespace sdkLocalDatabaseCS
                         {
                             if (!App.ViewModel.CategoriesData[i].Time62.Equals(""))
                             {
-                                testCases = taskDueDate.AddDays(-1);
-                                testCases = testCases.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time62).Hour);
-                                testCases = testCases.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time62).Minute + 10);
+                                dayBeforeTest = taskDueDate.AddDays(-1);
+                                dayBeforeTest = dayBeforeTest.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time62).Hour);
+                                dayBeforeTest = dayBeforeTest.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time62).Minute + 10);
 
-                                if (testCases > dayBeforeReminderLatest)
+                                if (dayBeforeTest > dayBeforeReminderLatest)
                                 {
-                                    dayBeforeReminderLatest = testCases;
+                                    dayBeforeReminderLatest = dayBeforeTest;
                                 }
                             }
                         }
@@ -556,9 +556,9 @@ namespace sdkLocalDatabaseCS
                     }
                 }
 
-                ScheduledAction REminderD = ScheduledActionService.Find(nameD);
+                ScheduledAction reminder = ScheduledActionService.Find(nameD);
 
-                if (REminderD != null)
+                if (reminder != null)
                 {
                     ScheduledActionService.Remove(nameD);
                     Reminder dayBeforeReminder = new Reminder(nameD);
@@ -626,13 +626,13 @@ namespace sdkLocalDatabaseCS
                 {
                     if (!App.ViewModel.CategoriesData[i].Time12.Equals(""))
                     {
-                        DateTime testCases = taskDueDate.AddDays(-1);
-                        testCases = testCases.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time12).Hour);
-                        testCases = testCases.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time12).Minute + 10);
+                        DateTime dayBeforeTest = taskDueDate.AddDays(-1);
+                        dayBeforeTest = dayBeforeTest.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[i].Time12).Hour);
+                        dayBeforeTest = dayBeforeTest.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[i].Time12).Minute + 10);
 
-                        if (testCases > dayBeforeReminderLatest)
+                        if (dayBeforeTest > dayBeforeReminderLatest)
                         {
-                            dayBeforeReminderLatest = testCases;
+                            dayBeforeReminderLatest = dayBeforeTest;
                         }
                     }
                 }
@@ -840,8 +840,8 @@ namespace sdkLocalDatabaseCS
 
             DateTime latestDateTime = item.DueDate;
 
-            bool is9AM = false;
-            DateTime nineAmClass = DateTime.MinValue;
+            bool noClassThatDay = false;
+            DateTime hourBeforeClass = DateTime.MinValue;
 
             if (latestDateTime >= DateTime.Today)
             {
@@ -849,98 +849,98 @@ namespace sdkLocalDatabaseCS
                 {
                     if (App.ViewModel.CategoriesData[index].Time11.Equals(""))
                     {
-                        is9AM = true;
+                        noClassThatDay = true;
                     }
                     else
                     {
-                        nineAmClass = latestDateTime.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time11).Hour - 1);
-                        nineAmClass = nineAmClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time11).Minute);
+                        hourBeforeClass = latestDateTime.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time11).Hour - 1);
+                        hourBeforeClass = hourBeforeClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time11).Minute);
                     }
                 }
                 else if (latestDateTime.DayOfWeek.ToString().Equals("Tuesday"))
                 {
                     if (App.ViewModel.CategoriesData[index].Time21.Equals(""))
                     {
-                        is9AM = true;
+                        noClassThatDay = true;
                     }
                     else
                     {
-                        nineAmClass = latestDateTime.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time21).Hour - 1);
-                        nineAmClass = nineAmClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time21).Minute);
+                        hourBeforeClass = latestDateTime.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time21).Hour - 1);
+                        hourBeforeClass = hourBeforeClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time21).Minute);
                     }
                 }
                 else if (latestDateTime.DayOfWeek.ToString().Equals("Wednesday"))
                 {
                     if (App.ViewModel.CategoriesData[index].Time31.Equals(""))
                     {
-                        is9AM = true;
+                        noClassThatDay = true;
                     }
                     else
                     {
-                        nineAmClass = latestDateTime.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time31).Hour - 1);
-                        nineAmClass = nineAmClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time31).Minute);
+                        hourBeforeClass = latestDateTime.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time31).Hour - 1);
+                        hourBeforeClass = hourBeforeClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time31).Minute);
                     }
                 }
                 else if (latestDateTime.DayOfWeek.ToString().Equals("Thursday"))
                 {
                     if (App.ViewModel.CategoriesData[index].Time41.Equals(""))
                     {
-                        is9AM = true;
+                        noClassThatDay = true;
                     }
                     else
                     {
-                        nineAmClass = latestDateTime.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time41).Hour - 1);
-                        nineAmClass = nineAmClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time41).Minute);
+                        hourBeforeClass = latestDateTime.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time41).Hour - 1);
+                        hourBeforeClass = hourBeforeClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time41).Minute);
                     }
                 }
                 else if (latestDateTime.DayOfWeek.ToString().Equals("Friday"))
                 {
                     if (App.ViewModel.CategoriesData[index].Time51.Equals(""))
                     {
-                        is9AM = true;
+                        noClassThatDay = true;
                     }
                     else
                     {
-                        nineAmClass = latestDateTime.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time51).Hour - 1);
-                        nineAmClass = nineAmClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time51).Minute);
+                        hourBeforeClass = latestDateTime.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time51).Hour - 1);
+                        hourBeforeClass = hourBeforeClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time51).Minute);
                     }
                 }
                 else if (latestDateTime.DayOfWeek.ToString().Equals("Saturday"))
                 {
                     if (App.ViewModel.CategoriesData[index].Time61.Equals(""))
                     {
-                        is9AM = true;
+                        noClassThatDay = true;
                     }
                     else
                     {
-                        nineAmClass = latestDateTime.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time61).Hour - 1);
-                        nineAmClass = nineAmClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time61).Minute);
+                        hourBeforeClass = latestDateTime.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time61).Hour - 1);
+                        hourBeforeClass = hourBeforeClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time61).Minute);
                     }
                 }
                 else
                 {
                     if (App.ViewModel.CategoriesData[index].Time71.Equals(""))
                     {
-                        is9AM = true;
+                        noClassThatDay = true;
                     }
                     else
                     {
-                        nineAmClass = latestDateTime.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time71).Hour - 1);
-                        nineAmClass = nineAmClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time71).Minute);
+                        hourBeforeClass = latestDateTime.AddHours(DateTime.Parse(App.ViewModel.CategoriesData[index].Time71).Hour - 1);
+                        hourBeforeClass = hourBeforeClass.AddMinutes(DateTime.Parse(App.ViewModel.CategoriesData[index].Time71).Minute);
                     }
                 }
 
 
 
-                ScheduledAction rem = ScheduledActionService.Find(name);
+                ScheduledAction reminder = ScheduledActionService.Find(name);
 
-                if (rem != null)
+                if (reminder != null)
                 {
                     ScheduledActionService.Remove(name);
 
                     Reminder todayReminder;
 
-                    if (is9AM)
+                    if (noClassThatDay)
                     {
                         todayReminder = new Reminder(name);
                         todayReminder.BeginTime = latestDateTime.AddHours(18);
@@ -950,7 +950,7 @@ namespace sdkLocalDatabaseCS
                     else
                     {
                         todayReminder = new Reminder(name);
-                        todayReminder.BeginTime = nineAmClass;
+                        todayReminder.BeginTime = hourBeforeClass;
                         todayReminder.Title = App.ViewModel.CategoriesData[index].NameCapital;
                         todayReminder.Content = "Your class starts in less than an hour, and you haven't completed multiple assignments!";
                     }
@@ -964,7 +964,7 @@ namespace sdkLocalDatabaseCS
                 {
                     Reminder todayReminder;
 
-                    if (is9AM)
+                    if (noClassThatDay)
                     {
                         todayReminder = new Reminder(name);
                         todayReminder.BeginTime = latestDateTime.AddHours(18);
@@ -974,7 +974,7 @@ namespace sdkLocalDatabaseCS
                     else
                     {
                         todayReminder = new Reminder(name);
-                        todayReminder.BeginTime = nineAmClass;
+                        todayReminder.BeginTime = hourBeforeClass;
                         todayReminder.Title = App.ViewModel.CategoriesData[index].NameCapital;
                         todayReminder.Content = "Your class starts in less than an hour, and you haven't completed: " + task;
                     }
@@ -1395,9 +1395,9 @@ namespace sdkLocalDatabaseCS
                     }
                 }
 
-                ScheduledAction REminderD = ScheduledActionService.Find(nameD);
+                ScheduledAction reminder = ScheduledActionService.Find(nameD);
 
-                if (REminderD != null)
+                if (reminder != null)
                 {
                     ScheduledActionService.Remove(nameD);
                     Reminder dayBeforeReminder = new Reminder(nameD);
