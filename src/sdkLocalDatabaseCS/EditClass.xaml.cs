@@ -263,7 +263,7 @@ namespace sdkLocalDatabaseCS
 
             if (textBoxTitle.Text.Length > 0)
             {
-                ReminderCreator r = new ReminderCreator();
+                ReminderCreator reminderCreator = new ReminderCreator();
 
                 for (int i = 0; i < App.ViewModel.AllToDoItems.Count; i++)
                 {
@@ -271,9 +271,9 @@ namespace sdkLocalDatabaseCS
                     {
                         ToDoItem task = App.ViewModel.AllToDoItems[i];
                         if (App.ViewModel.SettingsItems[0].ReminderDayOf && task.CategoryName.Equals(App.ViewModel.CategoriesData[indexCategory].Name))
-                            r.DeleteReminderReschedule(task);
+                            reminderCreator.DeleteReminderReschedule(task);
                         if (App.ViewModel.SettingsItems[0].ReminderDayBefore)
-                            r.DeleteReminderDayBeforeReschedule(task);
+                            reminderCreator.DeleteReminderDayBeforeReschedule(task);
                     }
                 }
 
@@ -325,9 +325,9 @@ namespace sdkLocalDatabaseCS
                     {
                         ToDoItem task = App.ViewModel.AllToDoItems[i];
                         if (App.ViewModel.SettingsItems[0].ReminderDayOf && App.ViewModel.AllToDoItems[i].CategoryName.Equals(currentName))
-                            r.DeleteReminderReschedule(task);
+                            reminderCreator.DeleteReminderReschedule(task);
                         if (App.ViewModel.SettingsItems[0].ReminderDayBefore)
-                            r.DeleteReminderDayBeforeReschedule(task);
+                            reminderCreator.DeleteReminderDayBeforeReschedule(task);
                     }
                     if (App.ViewModel.AllToDoItems[i].CategoryName.Equals(currentName))
                     {
@@ -344,13 +344,13 @@ namespace sdkLocalDatabaseCS
                     if (App.ViewModel.AllExamItems[i].Category.Equals(currentName))
                     {
                         // The exam's reminder is named after its class, so it moves to the new name, unless it has fired.
-                        DateTime? examReminder = r.IsReminderSet(App.ViewModel.AllExamItems[i]) ? r.GetExamReminderTime(App.ViewModel.AllExamItems[i]) : (DateTime?)null;
+                        DateTime? examReminder = reminderCreator.IsReminderSet(App.ViewModel.AllExamItems[i]) ? reminderCreator.GetExamReminderTime(App.ViewModel.AllExamItems[i]) : (DateTime?)null;
                         if (examReminder.HasValue)
-                            r.DeleteExamReminder(App.ViewModel.AllExamItems[i]);
+                            reminderCreator.DeleteExamReminder(App.ViewModel.AllExamItems[i]);
                         App.ViewModel.AllExamItems[i].Category = textBoxTitle.Text.ToLower();
                         App.ViewModel.AllExamItems[i].SubTitle = textBoxTitle.Text.ToLower() + " - on " + App.ViewModel.AllExamItems[i].Date.ToShortDateString();
                         if (examReminder.HasValue && examReminder.Value > DateTime.Now)
-                            r.SetExamReminder(examReminder.Value, App.ViewModel.AllExamItems[i]);
+                            reminderCreator.SetExamReminder(examReminder.Value, App.ViewModel.AllExamItems[i]);
                     }
                 }
 
@@ -372,9 +372,9 @@ namespace sdkLocalDatabaseCS
                             }
                         }
                         if (App.ViewModel.SettingsItems[0].ReminderDayBefore && App.ViewModel.SettingsItems[0].ReminderDayBefore)
-                            r.SetReminderDayBefore(item, index);
+                            reminderCreator.SetReminderDayBefore(item, index);
                         if (App.ViewModel.SettingsItems[0].ReminderDayOf && App.ViewModel.AllToDoItems[i].CategoryName.Equals(textBoxTitle.Text.ToLower()) && App.ViewModel.SettingsItems[0].ReminderDayOf)
-                            r.SetReminderDayOf(item, index);
+                            reminderCreator.SetReminderDayOf(item, index);
                     }
                 }
 

@@ -56,14 +56,14 @@ namespace sdkLocalDatabaseCS
                     textBlockDueDate.Text = "Date";
                 }
 
-                ReminderCreator reminder = new ReminderCreator();
+                ReminderCreator reminderCreator = new ReminderCreator();
 
-                if (reminder.IsReminderSet(item))
+                if (reminderCreator.IsReminderSet(item))
                 {
                     checkBoxReminder.IsChecked = true;
                     stackPanelReminder.Visibility = Visibility.Visible;
-                    datePickerReminder.Value = reminder.GetExamReminderDate(item);
-                    timePickerReminder.Value = reminder.GetExamReminderTime(item);
+                    datePickerReminder.Value = reminderCreator.GetExamReminderDate(item);
+                    timePickerReminder.Value = reminderCreator.GetExamReminderTime(item);
                 }
 
                 notLoaded = false;
@@ -171,11 +171,11 @@ namespace sdkLocalDatabaseCS
                 if(continueSVAR)
                 {
 
-                    ReminderCreator reminder = new ReminderCreator();
+                    ReminderCreator reminderCreator = new ReminderCreator();
 
-                    if (reminder.IsReminderSet(item))
+                    if (reminderCreator.IsReminderSet(item))
                     {
-                        reminder.DeleteExamReminder(item);
+                        reminderCreator.DeleteExamReminder(item);
                     }
 
                     item.Name = textBoxTitle.Text;
@@ -187,7 +187,7 @@ namespace sdkLocalDatabaseCS
 
                     if (checkBoxReminder.IsChecked == true)
                     {
-                        reminder.SetExamReminder(datePickerReminder.Value.Value.AddMinutes(timePickerReminder.Value.Value.Minute).AddHours(timePickerReminder.Value.Value.Hour), item);
+                        reminderCreator.SetExamReminder(datePickerReminder.Value.Value.AddMinutes(timePickerReminder.Value.Value.Minute).AddHours(timePickerReminder.Value.Value.Hour), item);
                     }
 
                     NavigationService.GoBack();

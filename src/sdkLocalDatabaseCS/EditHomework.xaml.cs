@@ -46,7 +46,7 @@ namespace sdkLocalDatabaseCS
         {
             if (textBoxTitle.Text.Length > 0)
             {
-                ReminderCreator reminder = new ReminderCreator();
+                ReminderCreator reminderCreator = new ReminderCreator();
                 ToDoCategory category = App.ViewModel.CategoriesData[categoriesListPicker.SelectedIndex];
                 ToDoCategory oldCategory = item.Category;
 
@@ -54,8 +54,8 @@ namespace sdkLocalDatabaseCS
                 if (!item.IsComplete)
                 {
                     item.IsComplete = true;
-                    reminder.DeleteReminder(item);
-                    reminder.DeleteReminderDayBefore(item);
+                    reminderCreator.DeleteReminder(item);
+                    reminderCreator.DeleteReminderDayBefore(item);
                     item.IsComplete = false;
                 }
 
@@ -82,7 +82,7 @@ namespace sdkLocalDatabaseCS
 
                 if (!item.IsComplete)
                 {
-                    reminder.SetReminderHourBefore(categoriesListPicker.SelectedIndex, textBoxTitle.Text, item.DueDate);
+                    reminderCreator.SetReminderHourBefore(categoriesListPicker.SelectedIndex, textBoxTitle.Text, item.DueDate);
                 }
 
                 NavigationService.GoBack();

@@ -80,9 +80,9 @@ namespace sdkLocalDatabaseCS
                 App.MyStorage.categoriesListPickerSetIndex(categoriesListPicker.SelectedIndex);
                 App.MyStorage.datePickerDateSet(datePickerDueDate.Value.Value);
 
-                ReminderCreator reminder = new ReminderCreator();
+                ReminderCreator reminderCreator = new ReminderCreator();
 
-                reminder.SetReminderHourBefore(categoriesListPicker.SelectedIndex, newTaskNameTextBox.Text, datePickerDueDate.Value.Value);
+                reminderCreator.SetReminderHourBefore(categoriesListPicker.SelectedIndex, newTaskNameTextBox.Text, datePickerDueDate.Value.Value);
 
                 if (App.ViewModel.SettingsItems[0].FirstHomework)
                 {

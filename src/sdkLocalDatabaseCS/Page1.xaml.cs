@@ -615,7 +615,7 @@ namespace sdkLocalDatabaseCS
 
 
                 // delete already set reminders regarding lectures...
-                ReminderCreator rc = new ReminderCreator();
+                ReminderCreator reminderCreator = new ReminderCreator();
                 for (int i = 0; i < App.ViewModel.AllToDoItems.Count; i++)
                 {
                     if (!(App.ViewModel.AllToDoItems[i].IsComplete))
@@ -624,7 +624,7 @@ namespace sdkLocalDatabaseCS
 
                         if (App.ViewModel.SettingsItems[0].ReminderDayBefore == true)
                         {
-                            rc.DeleteReminderDayBeforeReschedule(tdi);
+                            reminderCreator.DeleteReminderDayBeforeReschedule(tdi);
                         }
                     }
 
@@ -649,7 +649,7 @@ namespace sdkLocalDatabaseCS
                             }
                             if (App.ViewModel.SettingsItems[0].ReminderDayBefore == true)
                             {
-                                rc.SetReminderDayBefore(tdi, position);
+                                reminderCreator.SetReminderDayBefore(tdi, position);
                             }
                         }
 

@@ -21,20 +21,20 @@ namespace sdkLocalDatabaseCS
         protected override void OnBackKeyPress(CancelEventArgs e)
         {
             base.OnBackKeyPress(e);
-            ReminderCreator rc = new ReminderCreator();
+            ReminderCreator reminderCreator = new ReminderCreator();
         
             if (App.ViewModel.SettingsItems[0].ReminderDayOf == true)
             {
                 if(toggleSwitchDayOf.IsChecked == false)
                 {
-                    rc.DeleteAllRemindersDayOf();
+                    reminderCreator.DeleteAllRemindersDayOf();
                 }
             }
             if (App.ViewModel.SettingsItems[0].ReminderDayBefore == true)
             {
                 if(toggleSwitchDayBefore.IsChecked == false)
                 {
-                    rc.DeleteAllRemindersDayBefore();
+                    reminderCreator.DeleteAllRemindersDayBefore();
                 }
             }
 
@@ -57,7 +57,7 @@ namespace sdkLocalDatabaseCS
 
                             }
                             ToDoItem item = App.ViewModel.AllToDoItems[i];
-                            rc.SetReminderDayOf(item, setIndex);
+                            reminderCreator.SetReminderDayOf(item, setIndex);
                         }
                     }
                 }
@@ -80,7 +80,7 @@ namespace sdkLocalDatabaseCS
                                 }
                             }
                             ToDoItem item = App.ViewModel.AllToDoItems[i];
-                            rc.SetReminderDayBefore(item, setIndex);
+                            reminderCreator.SetReminderDayBefore(item, setIndex);
                         }
                     }
                 }

@@ -240,7 +240,7 @@ namespace sdkLocalDatabaseCS
             if (MessageBox.Show("Are you sure? Deleting a class will delete all the related homework assignments and exams too.", "Delete Class?",
                 MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
-                ReminderCreator rc = new ReminderCreator();
+                ReminderCreator reminderCreator = new ReminderCreator();
 
                 if (index < App.ViewModel.CategoriesData.Count)
                 {
@@ -258,7 +258,7 @@ namespace sdkLocalDatabaseCS
                                 // First, delete possible reminders
                                 if (!todo.IsComplete)
                                 {
-                                    rc.DeleteAllReminders(todo);
+                                    reminderCreator.DeleteAllReminders(todo);
                                 }
                                 // Secondly, delete it from homework list
                                 App.ViewModel.DeleteToDoItem(todo);
@@ -279,9 +279,9 @@ namespace sdkLocalDatabaseCS
                                 ExamItem exam = App.ViewModel.AllExamItems[j];
                                 
                                 // First, delete possible reminders
-                                if (rc.IsReminderSet(exam))
+                                if (reminderCreator.IsReminderSet(exam))
                                 {
-                                    rc.DeleteExamReminder(exam);
+                                    reminderCreator.DeleteExamReminder(exam);
                                 }
                                 // Secondly, delete it from exam list
                                 App.ViewModel.DeleteExamItem(exam);
@@ -300,7 +300,7 @@ namespace sdkLocalDatabaseCS
                             // DayBefore Reminder
                             if (App.ViewModel.SettingsItems[0].ReminderDayBefore)
                             {
-                                rc.DeleteReminderDayBeforeReschedule(todo);
+                                reminderCreator.DeleteReminderDayBeforeReschedule(todo);
                             }
                         }
                     }
@@ -335,7 +335,7 @@ namespace sdkLocalDatabaseCS
                             }
                             if (App.ViewModel.SettingsItems[0].ReminderDayBefore)
                             {
-                                rc.SetReminderDayBefore(todo, categoryListIndex);
+                                reminderCreator.SetReminderDayBefore(todo, categoryListIndex);
                             }
                         }
                     }

@@ -40,11 +40,11 @@ namespace sdkLocalDatabaseCS
                 examDate.Text = "On " + thisDay.ToLongDateString();
             }
 
-            ReminderCreator reminderCreater = new ReminderCreator();
-            if (reminderCreater.IsReminderSet(item))
+            ReminderCreator reminderCreator = new ReminderCreator();
+            if (reminderCreator.IsReminderSet(item))
             {
-                textBlockReminder.Text = reminderCreater.GetExamReminderDate(item).ToShortDateString() + " " +
-                    reminderCreater.GetExamReminderTime(item).ToShortTimeString();
+                textBlockReminder.Text = reminderCreator.GetExamReminderDate(item).ToShortDateString() + " " +
+                    reminderCreator.GetExamReminderTime(item).ToShortTimeString();
                 return;
             }
             textBlockReminder.Text = "no reminder";
@@ -52,10 +52,10 @@ namespace sdkLocalDatabaseCS
 
         private void appBarDelete_Click(object sender, EventArgs e)
         {
-            ReminderCreator reminderCreater = new ReminderCreator();
-            if (reminderCreater.IsReminderSet(item))
+            ReminderCreator reminderCreator = new ReminderCreator();
+            if (reminderCreator.IsReminderSet(item))
             {
-                reminderCreater.DeleteExamReminder(item);
+                reminderCreator.DeleteExamReminder(item);
             }
 
             App.ViewModel.DeleteExamItem(item);

@@ -45,7 +45,7 @@ namespace sdkLocalDatabaseCS
         // Command Button for marking items as complete and incomplete.
         private void appBarComplete_Click(object sender, EventArgs e)
         {
-            ReminderCreator remind = new ReminderCreator();
+            ReminderCreator reminderCreator = new ReminderCreator();
             
             // Gets the current item's category and alerts the customer if the reminders are turned on.
             if (item.IsComplete)
@@ -68,7 +68,7 @@ namespace sdkLocalDatabaseCS
 
                 App.ViewModel.SaveChangesToDB(); // Makes changes to item based on isComplete value.
 				// Reminds the user if he has a category based reminder set up, based on the item in category ID
-				remind.SetReminderHourBefore(index, item.ItemName, item.DueDate);
+				reminderCreator.SetReminderHourBefore(index, item.ItemName, item.DueDate);
 
                 // The following calls takes care of making the "Completed" label appear and disappear.
 				var transition = new SlideTransition { Mode = SlideTransitionMode.SlideRightFadeOut }.GetTransition(homeworkCompleted);
@@ -86,8 +86,8 @@ namespace sdkLocalDatabaseCS
                 item.SubTitleIncomplete = "";
                 item.ItemNameComplete = item.ItemNameIncomplete;
                 item.ItemNameIncomplete = "";
-                remind.DeleteReminder(item);
-				remind.DeleteReminderDayBefore(item);
+                reminderCreator.DeleteReminder(item);
+				reminderCreator.DeleteReminderDayBefore(item);
                 App.ViewModel.SaveChangesToDB(); // Makes changes to item based on isComplete value.
                 
 				// Determines what transition to animate on the page.
@@ -108,9 +108,9 @@ namespace sdkLocalDatabaseCS
         {
         
             item.IsComplete = true; // Removes the item from the main list box and adds it to the completed items list box.
-            ReminderCreator remind = new ReminderCreator();
-            remind.DeleteReminder(item);
-			remind.DeleteReminderDayBefore(item);
+            ReminderCreator reminderCreator = new ReminderCreator();
+            reminderCreator.DeleteReminder(item);
+			reminderCreator.DeleteReminderDayBefore(item);
 			App.ViewModel.DeleteToDoItem(item); 
 			
 			// Determines what transition to animate on the page.
