@@ -141,34 +141,34 @@ namespace sdkLocalDatabaseCS
         {
             if (textBoxTitle.Text.Length > 0)
             {
-                bool continueSVAR = false;
+                bool continueSave = false;
                 if (checkBoxReminder.IsChecked == true)
                 {
                     if (datePickerReminder.Value.Value < DateTime.Today)
                     {
-                        continueSVAR = false;
+                        continueSave = false;
                     }
                     else if(datePickerReminder.Value.Value == DateTime.Today)
                     {
                         if (datePickerReminder.Value.Value.Date + timePickerReminder.Value.Value.TimeOfDay < DateTime.Now)
                         {
-                            continueSVAR = false;
+                            continueSave = false;
                         }
                         else
                         {
-                            continueSVAR = true;
+                            continueSave = true;
                         }
                     }
                     else 
                     {
-                        continueSVAR = true;
+                        continueSave = true;
                     }
                 }
                 else
                 {
-                    continueSVAR = true;
+                    continueSave = true;
                 }
-                if(continueSVAR)
+                if(continueSave)
                 {
 
                     ReminderCreator reminderCreator = new ReminderCreator();
