@@ -18,13 +18,13 @@ namespace sdkLocalDatabaseCS
 			InitializeComponent();
 			DataContext = App.ViewModel;
 
-			ListPicker pickCategoty = new ListPicker();
+			ListPicker pickCategory = new ListPicker();
 
 			DataTemplate pickerItemTemplate = (DataTemplate)XamlReader.Load("<DataTemplate xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\"><TextBlock Text=\"{Binding Name}\"/></DataTemplate>");
-			pickCategoty.ItemsSource = App.ViewModel.CategoriesList;
-			pickCategoty.ItemTemplate = pickerItemTemplate;
+			pickCategory.ItemsSource = App.ViewModel.CategoriesList;
+			pickCategory.ItemTemplate = pickerItemTemplate;
 
-			ContentPanel.Children.Add(pickCategoty);
+			ContentPanel.Children.Add(pickCategory);
 		}
     }
 }
