@@ -55,10 +55,10 @@ namespace sdkLocalDatabaseCS
                 };
                 panelStackPanel.Children.Add(notes);
 
-                InputScope inputScopeNumberFullSizeUrl = new InputScope();
-                InputScopeName inputScopeName = new InputScopeName();
-                inputScopeName.NameValue = InputScopeNameValue.Text;
-                inputScopeNumberFullSizeUrl.Names.Add(inputScopeName);
+                InputScope inputScopeText = new InputScope();
+                InputScopeName inputScopeNameText = new InputScopeName();
+                inputScopeNameText.NameValue = InputScopeNameValue.Text;
+                inputScopeText.Names.Add(inputScopeNameText);
 
                 InputScope inputScopeUrl = new InputScope();
                 InputScopeName inputScopeNameUrl = new InputScopeName();
@@ -74,7 +74,7 @@ namespace sdkLocalDatabaseCS
                 {
                     AcceptsReturn =  true,
                     TextWrapping = TextWrapping.Wrap,
-                    InputScope = inputScopeNumberFullSizeUrl,
+                    InputScope = inputScopeText,
                     Text = App.ViewModel.CategoriesData[classIndex].Notes
                 };
                 panelStackPanel.Children.Add(textBoxNotes);
@@ -93,7 +93,7 @@ namespace sdkLocalDatabaseCS
                     InputScope = inputScopeUrl,
                     Text = App.ViewModel.CategoriesData[classIndex].Website1
                 };
-                textBoxWebsite1.KeyDown += TextBlock_KeyDown;
+                textBoxWebsite1.KeyDown += textBoxWebsite_KeyDown;
 
                 panelStackPanel.Children.Add(textBoxWebsite1);
 
@@ -113,7 +113,7 @@ namespace sdkLocalDatabaseCS
                     InputScope = inputScopeUrl,
                     Text = App.ViewModel.CategoriesData[classIndex].Website2
                 };
-                textBoxWebsite2.KeyDown += TextBlock_KeyDown;
+                textBoxWebsite2.KeyDown += textBoxWebsite_KeyDown;
 
                 panelStackPanel.Children.Add(textBoxWebsite2);
 
@@ -133,7 +133,7 @@ namespace sdkLocalDatabaseCS
                     InputScope = inputScopeUrl,
                     Text = App.ViewModel.CategoriesData[classIndex].Website3
                 };
-                textBoxWebsite3.KeyDown += TextBlock_KeyDown;
+                textBoxWebsite3.KeyDown += textBoxWebsite_KeyDown;
 
                 panelStackPanel.Children.Add(textBoxWebsite3);
 
@@ -153,7 +153,7 @@ namespace sdkLocalDatabaseCS
                     InputScope = inputScopeEmail,
                     Text = App.ViewModel.CategoriesData[classIndex].Email1
                 };
-                textBoxEmail1.KeyDown += TextBlock_KeyDown_1;
+                textBoxEmail1.KeyDown += textBoxEmail_KeyDown;
 
                 panelStackPanel.Children.Add(textBoxEmail1);
 
@@ -172,7 +172,7 @@ namespace sdkLocalDatabaseCS
                     InputScope = inputScopeEmail,
                     Text = App.ViewModel.CategoriesData[classIndex].Email2
                 };
-                textBoxEmail2.KeyDown += TextBlock_KeyDown_1;
+                textBoxEmail2.KeyDown += textBoxEmail_KeyDown;
 
                 panelStackPanel.Children.Add(textBoxEmail2);
 
@@ -192,7 +192,7 @@ namespace sdkLocalDatabaseCS
                     Margin = new Thickness(0,00,0,20),
                     Text = App.ViewModel.CategoriesData[classIndex].Email3
                 };
-                textBoxEmail3.KeyDown += TextBlock_KeyDown_1;
+                textBoxEmail3.KeyDown += textBoxEmail_KeyDown;
 
                 panelStackPanel.Children.Add(textBoxEmail3);
 
@@ -244,7 +244,7 @@ namespace sdkLocalDatabaseCS
             NavigationService.GoBack();
         }
 
-        private void TextBlock_KeyDown(object sender, KeyEventArgs e)
+        private void textBoxWebsite_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Enter)
             {
@@ -252,7 +252,7 @@ namespace sdkLocalDatabaseCS
             }
         }
 
-        private void TextBlock_KeyDown_1(object sender, KeyEventArgs e)
+        private void textBoxEmail_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Enter)
             {
