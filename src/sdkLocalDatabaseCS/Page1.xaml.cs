@@ -55,33 +55,33 @@ namespace sdkLocalDatabaseCS
         public Page1()
         {
             InitializeComponent();
-            InputScope sn = new InputScope();
-            InputScopeName nm = new InputScopeName();
-            nm.NameValue = InputScopeNameValue.Text;
-            sn.Names.Add(nm);
+            InputScope inputScopeText = new InputScope();
+            InputScopeName inputScopeNameText = new InputScopeName();
+            inputScopeNameText.NameValue = InputScopeNameValue.Text;
+            inputScopeText.Names.Add(inputScopeNameText);
 
-            ScrollViewer sv = new ScrollViewer();
-            StackPanel lsall = new StackPanel();
+            ScrollViewer panelScrollViewer = new ScrollViewer();
+            StackPanel panelStackPanel = new StackPanel();
 
             TextBlock classTitle = new TextBlock();
             classTitle.Text = "Title";
             classTitle.Margin = new Thickness(12, 0, 0, 0);
-            lsall.Children.Add(classTitle);
+            panelStackPanel.Children.Add(classTitle);
             textBoxTitle = new TextBox();
-            textBoxTitle.InputScope = sn;
+            textBoxTitle.InputScope = inputScopeText;
             textBoxTitle.Loaded += textBoxTitle_Loaded;
             textBoxTitle.KeyDown += textBoxTitle_KeyDown;
-            lsall.Children.Add(textBoxTitle);
+            panelStackPanel.Children.Add(textBoxTitle);
 
             TextBlock whenTitle = new TextBlock();
             whenTitle.Text = "Days of Class";
             whenTitle.Margin = new Thickness(12, 20, 0, 0);
-            lsall.Children.Add(whenTitle);
+            panelStackPanel.Children.Add(whenTitle);
 
             checkBoxMon = new CheckBox();
             checkBoxMon.Content = "Monday";
             checkBoxMon.Click += checkBoxMon_Click;
-            lsall.Children.Add(checkBoxMon);
+            panelStackPanel.Children.Add(checkBoxMon);
 
             stackPanelMon = new StackPanel();
 
@@ -89,11 +89,11 @@ namespace sdkLocalDatabaseCS
 
             StackPanel time = new StackPanel();
             time.Orientation = Orientation.Horizontal;
-            TextBlock lngstrt = new TextBlock();
-            lngstrt.Text = "From";
-            lngstrt.Margin = new Thickness(24, 0, 0, 0);
-            lngstrt.VerticalAlignment = VerticalAlignment.Center;
-            time.Children.Add(lngstrt);
+            TextBlock fromTitle = new TextBlock();
+            fromTitle.Text = "From";
+            fromTitle.Margin = new Thickness(24, 0, 0, 0);
+            fromTitle.VerticalAlignment = VerticalAlignment.Center;
+            time.Children.Add(fromTitle);
 
             timePickerMonStart = new TimePicker();
             timePickerMonStart.Margin = new Thickness(15, 0, 0, 0);
@@ -101,11 +101,11 @@ namespace sdkLocalDatabaseCS
             timePickerMonStart.ValueChanged += timePickerMonStart_ValueChanged;
             time.Children.Add(timePickerMonStart);
 
-            TextBlock lngend = new TextBlock();
-            lngend.Text = "To";
-            lngend.Margin = new Thickness(24, 0, 0, 0);
-            lngend.VerticalAlignment = VerticalAlignment.Center;
-            time.Children.Add(lngend);
+            TextBlock toTitle = new TextBlock();
+            toTitle.Text = "To";
+            toTitle.Margin = new Thickness(24, 0, 0, 0);
+            toTitle.VerticalAlignment = VerticalAlignment.Center;
+            time.Children.Add(toTitle);
 
             timePickerMonEnd = new TimePicker();
             timePickerMonEnd.Margin = new Thickness(15, 0, 0, 0);
@@ -116,25 +116,25 @@ namespace sdkLocalDatabaseCS
 
             StackPanel room = new StackPanel();
             room.Orientation = Orientation.Horizontal;
-            TextBlock lngrm = new TextBlock();
-            lngrm.Text = "Room:";
-            lngrm.Margin = new Thickness(24, 0, 0, 0);
-            lngrm.VerticalAlignment = VerticalAlignment.Center;
-            room.Children.Add(lngrm);
+            TextBlock roomTitle = new TextBlock();
+            roomTitle.Text = "Room:";
+            roomTitle.Margin = new Thickness(24, 0, 0, 0);
+            roomTitle.VerticalAlignment = VerticalAlignment.Center;
+            room.Children.Add(roomTitle);
             textBoxMon = new TextBox();
-            textBoxMon.InputScope = sn;
+            textBoxMon.InputScope = inputScopeText;
             textBoxMon.Width = 335;
             textBoxMon.Margin = new Thickness(4, 0, 0, 0);
             textBoxMon.KeyDown += textBoxMon_KeyDown;
             textBoxMon.LostFocus += textBoxMon_LostFocus;
             room.Children.Add(textBoxMon);
             stackPanelMon.Children.Add(room);
-            lsall.Children.Add(stackPanelMon);
+            panelStackPanel.Children.Add(stackPanelMon);
 
             checkBoxTue = new CheckBox();
             checkBoxTue.Content = "Tuesday";
             checkBoxTue.Click += checkBoxTue_Click;
-            lsall.Children.Add(checkBoxTue);
+            panelStackPanel.Children.Add(checkBoxTue);
 
             stackPanelTue = new StackPanel();
 
@@ -142,11 +142,11 @@ namespace sdkLocalDatabaseCS
 
             StackPanel time1 = new StackPanel();
             time1.Orientation = Orientation.Horizontal;
-            TextBlock lngstrt1 = new TextBlock();
-            lngstrt1.Text = "From";
-            lngstrt1.Margin = new Thickness(24, 0, 0, 0);
-            lngstrt1.VerticalAlignment = VerticalAlignment.Center;
-            time1.Children.Add(lngstrt1);
+            TextBlock fromTitle1 = new TextBlock();
+            fromTitle1.Text = "From";
+            fromTitle1.Margin = new Thickness(24, 0, 0, 0);
+            fromTitle1.VerticalAlignment = VerticalAlignment.Center;
+            time1.Children.Add(fromTitle1);
 
             timePickerTueStart = new TimePicker();
             timePickerTueStart.Margin = new Thickness(15, 0, 0, 0);
@@ -154,11 +154,11 @@ namespace sdkLocalDatabaseCS
             timePickerTueStart.ValueChanged += timePickerTueStart_ValueChanged;
             time1.Children.Add(timePickerTueStart);
 
-            TextBlock lngend1 = new TextBlock();
-            lngend1.Text = "To";
-            lngend1.Margin = new Thickness(24, 0, 0, 0);
-            lngend1.VerticalAlignment = VerticalAlignment.Center;
-            time1.Children.Add(lngend1);
+            TextBlock toTitle1 = new TextBlock();
+            toTitle1.Text = "To";
+            toTitle1.Margin = new Thickness(24, 0, 0, 0);
+            toTitle1.VerticalAlignment = VerticalAlignment.Center;
+            time1.Children.Add(toTitle1);
 
             timePickerTueEnd = new TimePicker();
             timePickerTueEnd.Margin = new Thickness(15, 0, 0, 0);
@@ -169,25 +169,25 @@ namespace sdkLocalDatabaseCS
 
             StackPanel room1 = new StackPanel();
             room1.Orientation = Orientation.Horizontal;
-            TextBlock lngrm1 = new TextBlock();
-            lngrm1.Text = "Room:";
-            lngrm1.Margin = new Thickness(24, 0, 0, 0);
-            lngrm1.VerticalAlignment = VerticalAlignment.Center;
-            room1.Children.Add(lngrm1);
+            TextBlock roomTitle1 = new TextBlock();
+            roomTitle1.Text = "Room:";
+            roomTitle1.Margin = new Thickness(24, 0, 0, 0);
+            roomTitle1.VerticalAlignment = VerticalAlignment.Center;
+            room1.Children.Add(roomTitle1);
             textBoxTue = new TextBox();
-            textBoxTue.InputScope = sn;
+            textBoxTue.InputScope = inputScopeText;
             textBoxTue.Width = 335;
             textBoxTue.Margin = new Thickness(4, 0, 0, 0);
             textBoxTue.KeyDown += textBoxTue_KeyDown;
             textBoxTue.LostFocus += textBoxTue_LostFocus;
             room1.Children.Add(textBoxTue);
             stackPanelTue.Children.Add(room1);
-            lsall.Children.Add(stackPanelTue);
+            panelStackPanel.Children.Add(stackPanelTue);
 
             checkBoxWed = new CheckBox();
             checkBoxWed.Content = "Wednesday";
             checkBoxWed.Click += checkBoxWed_Click;
-            lsall.Children.Add(checkBoxWed);
+            panelStackPanel.Children.Add(checkBoxWed);
 
             stackPanelWed = new StackPanel();
 
@@ -195,11 +195,11 @@ namespace sdkLocalDatabaseCS
 
             StackPanel time2 = new StackPanel();
             time2.Orientation = Orientation.Horizontal;
-            TextBlock lngstrt2 = new TextBlock();
-            lngstrt2.Text = "From";
-            lngstrt2.Margin = new Thickness(24, 0, 0, 0);
-            lngstrt2.VerticalAlignment = VerticalAlignment.Center;
-            time2.Children.Add(lngstrt2);
+            TextBlock fromTitle2 = new TextBlock();
+            fromTitle2.Text = "From";
+            fromTitle2.Margin = new Thickness(24, 0, 0, 0);
+            fromTitle2.VerticalAlignment = VerticalAlignment.Center;
+            time2.Children.Add(fromTitle2);
 
             timePickerWedStart = new TimePicker();
             timePickerWedStart.Margin = new Thickness(15, 0, 0, 0);
@@ -207,11 +207,11 @@ namespace sdkLocalDatabaseCS
             timePickerWedStart.ValueChanged += timePickerWedStart_ValueChanged;
             time2.Children.Add(timePickerWedStart);
 
-            TextBlock lngend2 = new TextBlock();
-            lngend2.Text = "To";
-            lngend2.Margin = new Thickness(24, 0, 0, 0);
-            lngend2.VerticalAlignment = VerticalAlignment.Center;
-            time2.Children.Add(lngend2);
+            TextBlock toTitle2 = new TextBlock();
+            toTitle2.Text = "To";
+            toTitle2.Margin = new Thickness(24, 0, 0, 0);
+            toTitle2.VerticalAlignment = VerticalAlignment.Center;
+            time2.Children.Add(toTitle2);
 
             timePickerWedEnd = new TimePicker();
             timePickerWedEnd.Margin = new Thickness(15, 0, 0, 0);
@@ -222,36 +222,36 @@ namespace sdkLocalDatabaseCS
 
             StackPanel room2 = new StackPanel();
             room2.Orientation = Orientation.Horizontal;
-            TextBlock lngrm2 = new TextBlock();
-            lngrm2.Text = "Room:";
-            lngrm2.Margin = new Thickness(24, 0, 0, 0);
-            lngrm2.VerticalAlignment = VerticalAlignment.Center;
-            room2.Children.Add(lngrm2);
+            TextBlock roomTitle2 = new TextBlock();
+            roomTitle2.Text = "Room:";
+            roomTitle2.Margin = new Thickness(24, 0, 0, 0);
+            roomTitle2.VerticalAlignment = VerticalAlignment.Center;
+            room2.Children.Add(roomTitle2);
             textBoxWed = new TextBox();
-            textBoxWed.InputScope = sn;
+            textBoxWed.InputScope = inputScopeText;
             textBoxWed.Margin = new Thickness(4, 0, 0, 0);
             textBoxWed.Width = 335;
             textBoxWed.KeyDown += textBoxWed_KeyDown;
             textBoxWed.LostFocus += textBoxWed_LostFocus;
             room2.Children.Add(textBoxWed);
             stackPanelWed.Children.Add(room2);
-            lsall.Children.Add(stackPanelWed);
+            panelStackPanel.Children.Add(stackPanelWed);
 
             checkBoxThu = new CheckBox();
             checkBoxThu.Content = "Thursday";
             checkBoxThu.Click += checkBoxThu_Click;
-            lsall.Children.Add(checkBoxThu);
+            panelStackPanel.Children.Add(checkBoxThu);
 
             stackPanelThu = new StackPanel();
             stackPanelThu.Visibility = Visibility.Collapsed;
 
             StackPanel time3 = new StackPanel();
             time3.Orientation = Orientation.Horizontal;
-            TextBlock lngstrt3 = new TextBlock();
-            lngstrt3.Text = "From";
-            lngstrt3.Margin = new Thickness(24, 0, 0, 0);
-            lngstrt3.VerticalAlignment = VerticalAlignment.Center;
-            time3.Children.Add(lngstrt3);
+            TextBlock fromTitle3 = new TextBlock();
+            fromTitle3.Text = "From";
+            fromTitle3.Margin = new Thickness(24, 0, 0, 0);
+            fromTitle3.VerticalAlignment = VerticalAlignment.Center;
+            time3.Children.Add(fromTitle3);
 
             timePickerThuStart = new TimePicker();
             timePickerThuStart.Margin = new Thickness(15, 0, 0, 0);
@@ -259,11 +259,11 @@ namespace sdkLocalDatabaseCS
             timePickerThuStart.ValueChanged += timePickerThuStart_ValueChanged;
             time3.Children.Add(timePickerThuStart);
 
-            TextBlock lngend3 = new TextBlock();
-            lngend3.Text = "To";
-            lngend3.Margin = new Thickness(24, 0, 0, 0);
-            lngend3.VerticalAlignment = VerticalAlignment.Center;
-            time3.Children.Add(lngend3);
+            TextBlock toTitle3 = new TextBlock();
+            toTitle3.Text = "To";
+            toTitle3.Margin = new Thickness(24, 0, 0, 0);
+            toTitle3.VerticalAlignment = VerticalAlignment.Center;
+            time3.Children.Add(toTitle3);
 
             timePickerThuEnd = new TimePicker();
             timePickerThuEnd.Margin = new Thickness(15, 0, 0, 0);
@@ -274,25 +274,25 @@ namespace sdkLocalDatabaseCS
 
             StackPanel room3 = new StackPanel();
             room3.Orientation = Orientation.Horizontal;
-            TextBlock lngrm3 = new TextBlock();
-            lngrm3.Text = "Room:";
-            lngrm3.Margin = new Thickness(24, 0, 0, 0);
-            lngrm3.VerticalAlignment = VerticalAlignment.Center;
-            room3.Children.Add(lngrm3);
+            TextBlock roomTitle3 = new TextBlock();
+            roomTitle3.Text = "Room:";
+            roomTitle3.Margin = new Thickness(24, 0, 0, 0);
+            roomTitle3.VerticalAlignment = VerticalAlignment.Center;
+            room3.Children.Add(roomTitle3);
             textBoxThu = new TextBox();
-            textBoxThu.InputScope = sn;
+            textBoxThu.InputScope = inputScopeText;
             textBoxThu.Margin = new Thickness(4, 0, 0, 0);
             textBoxThu.Width = 335;
             textBoxThu.KeyDown += textBoxThu_KeyDown;
             textBoxThu.LostFocus += textBoxThu_LostFocus;
             room3.Children.Add(textBoxThu);
             stackPanelThu.Children.Add(room3);
-            lsall.Children.Add(stackPanelThu);
+            panelStackPanel.Children.Add(stackPanelThu);
 
             checkBoxFri = new CheckBox();
             checkBoxFri.Content = "Friday";
             checkBoxFri.Click += checkBoxFri_Click;
-            lsall.Children.Add(checkBoxFri);
+            panelStackPanel.Children.Add(checkBoxFri);
 
             stackPanelFri = new StackPanel();
 
@@ -300,11 +300,11 @@ namespace sdkLocalDatabaseCS
 
             StackPanel time4 = new StackPanel();
             time4.Orientation = Orientation.Horizontal;
-            TextBlock lngstrt4 = new TextBlock();
-            lngstrt4.Text = "From";
-            lngstrt4.Margin = new Thickness(24, 0, 0, 0);
-            lngstrt4.VerticalAlignment = VerticalAlignment.Center;
-            time4.Children.Add(lngstrt4);
+            TextBlock fromTitle4 = new TextBlock();
+            fromTitle4.Text = "From";
+            fromTitle4.Margin = new Thickness(24, 0, 0, 0);
+            fromTitle4.VerticalAlignment = VerticalAlignment.Center;
+            time4.Children.Add(fromTitle4);
 
             timePickerFriStart = new TimePicker();
             timePickerFriStart.Margin = new Thickness(15, 0, 0, 0);
@@ -312,11 +312,11 @@ namespace sdkLocalDatabaseCS
             timePickerFriStart.ValueChanged += timePickerFriStart_ValueChanged;
             time4.Children.Add(timePickerFriStart);
 
-            TextBlock lngend4 = new TextBlock();
-            lngend4.Text = "To";
-            lngend4.Margin = new Thickness(24, 0, 0, 0);
-            lngend4.VerticalAlignment = VerticalAlignment.Center;
-            time4.Children.Add(lngend4);
+            TextBlock toTitle4 = new TextBlock();
+            toTitle4.Text = "To";
+            toTitle4.Margin = new Thickness(24, 0, 0, 0);
+            toTitle4.VerticalAlignment = VerticalAlignment.Center;
+            time4.Children.Add(toTitle4);
 
             timePickerFriEnd = new TimePicker();
             timePickerFriEnd.Margin = new Thickness(15, 0, 0, 0);
@@ -327,26 +327,26 @@ namespace sdkLocalDatabaseCS
 
             StackPanel room4 = new StackPanel();
             room4.Orientation = Orientation.Horizontal;
-            TextBlock lngrm4 = new TextBlock();
-            lngrm4.Text = "Room:";
-            lngrm4.Margin = new Thickness(24, 0, 0, 0);
-            lngrm4.VerticalAlignment = VerticalAlignment.Center;
-            room4.Children.Add(lngrm4);
+            TextBlock roomTitle4 = new TextBlock();
+            roomTitle4.Text = "Room:";
+            roomTitle4.Margin = new Thickness(24, 0, 0, 0);
+            roomTitle4.VerticalAlignment = VerticalAlignment.Center;
+            room4.Children.Add(roomTitle4);
             textBoxFri = new TextBox();
-            textBoxFri.InputScope = sn;
+            textBoxFri.InputScope = inputScopeText;
             textBoxFri.Margin = new Thickness(4, 0, 0, 0);
             textBoxFri.Width = 335;
             textBoxFri.KeyDown += textBoxFri_KeyDown;
             textBoxFri.LostFocus += textBoxFri_LostFocus;
             room4.Children.Add(textBoxFri);
             stackPanelFri.Children.Add(room4);
-            lsall.Children.Add(stackPanelFri);
+            panelStackPanel.Children.Add(stackPanelFri);
 
 
             checkBoxSat = new CheckBox();
             checkBoxSat.Content = "Saturday";
             checkBoxSat.Click += checkBoxSat_Click;
-            lsall.Children.Add(checkBoxSat);
+            panelStackPanel.Children.Add(checkBoxSat);
 
             stackPanelSat = new StackPanel();
 
@@ -354,22 +354,22 @@ namespace sdkLocalDatabaseCS
 
             StackPanel time5 = new StackPanel();
             time5.Orientation = Orientation.Horizontal;
-            TextBlock lngstrt5 = new TextBlock();
-            lngstrt5.Text = "From";
-            lngstrt5.Margin = new Thickness(24, 0, 0, 0);
-            lngstrt5.VerticalAlignment = VerticalAlignment.Center;
-            time5.Children.Add(lngstrt5);
+            TextBlock fromTitle5 = new TextBlock();
+            fromTitle5.Text = "From";
+            fromTitle5.Margin = new Thickness(24, 0, 0, 0);
+            fromTitle5.VerticalAlignment = VerticalAlignment.Center;
+            time5.Children.Add(fromTitle5);
             timePickerSatStart = new TimePicker();
             timePickerSatStart.Margin = new Thickness(15, 0, 0, 0);
             timePickerSatStart.Value = DateTime.Parse("8:00 AM");
             timePickerSatStart.ValueChanged += timePickerSatStart_ValueChanged;
             time5.Children.Add(timePickerSatStart);
 
-            TextBlock lngend5 = new TextBlock();
-            lngend5.Text = "To";
-            lngend5.Margin = new Thickness(24, 0, 0, 0);
-            lngend5.VerticalAlignment = VerticalAlignment.Center;
-            time5.Children.Add(lngend5);
+            TextBlock toTitle5 = new TextBlock();
+            toTitle5.Text = "To";
+            toTitle5.Margin = new Thickness(24, 0, 0, 0);
+            toTitle5.VerticalAlignment = VerticalAlignment.Center;
+            time5.Children.Add(toTitle5);
 
             timePickerSatEnd = new TimePicker();
             timePickerSatEnd.Margin = new Thickness(15, 0, 0, 0);
@@ -380,48 +380,48 @@ namespace sdkLocalDatabaseCS
 
             StackPanel room5 = new StackPanel();
             room5.Orientation = Orientation.Horizontal;
-            TextBlock lngrm5 = new TextBlock();
-            lngrm5.Text = "Room:";
-            lngrm5.Margin = new Thickness(24, 0, 0, 0);
-            lngrm5.VerticalAlignment = VerticalAlignment.Center;
-            room5.Children.Add(lngrm5);
+            TextBlock roomTitle5 = new TextBlock();
+            roomTitle5.Text = "Room:";
+            roomTitle5.Margin = new Thickness(24, 0, 0, 0);
+            roomTitle5.VerticalAlignment = VerticalAlignment.Center;
+            room5.Children.Add(roomTitle5);
             textBoxSat = new TextBox();
-            textBoxSat.InputScope = sn;
+            textBoxSat.InputScope = inputScopeText;
             textBoxSat.Margin = new Thickness(4, 0, 0, 0);
             textBoxSat.Width = 335;
             textBoxSat.KeyDown += textBoxSat_KeyDown;
             textBoxSat.LostFocus += textBoxSat_LostFocus;
             room5.Children.Add(textBoxSat);
             stackPanelSat.Children.Add(room5);
-            lsall.Children.Add(stackPanelSat);
+            panelStackPanel.Children.Add(stackPanelSat);
 
 
             checkBoxSun = new CheckBox();
             checkBoxSun.Content = "Sunday";
             checkBoxSun.Click += checkBoxSun_Click;
-            lsall.Children.Add(checkBoxSun);
+            panelStackPanel.Children.Add(checkBoxSun);
 
             stackPanelSun = new StackPanel();
             stackPanelSun.Visibility = Visibility.Collapsed;
 
             StackPanel time6 = new StackPanel();
             time6.Orientation = Orientation.Horizontal;
-            TextBlock lngstrt6 = new TextBlock();
-            lngstrt6.Text = "From";
-            lngstrt6.Margin = new Thickness(24, 0, 0, 0);
-            lngstrt6.VerticalAlignment = VerticalAlignment.Center;
-            time6.Children.Add(lngstrt6);
+            TextBlock fromTitle6 = new TextBlock();
+            fromTitle6.Text = "From";
+            fromTitle6.Margin = new Thickness(24, 0, 0, 0);
+            fromTitle6.VerticalAlignment = VerticalAlignment.Center;
+            time6.Children.Add(fromTitle6);
             timePickerSunStart = new TimePicker(); 
             timePickerSunStart.Margin = new Thickness(15, 0, 0, 0);
             timePickerSunStart.Value = DateTime.Parse("8:00 AM");
             timePickerSunStart.ValueChanged += timePickerSunStart_ValueChanged;
             time6.Children.Add(timePickerSunStart);
 
-            TextBlock lngend6 = new TextBlock();
-            lngend6.Text = "To";
-            lngend6.Margin = new Thickness(24, 0, 0, 0);
-            lngend6.VerticalAlignment = VerticalAlignment.Center;
-            time6.Children.Add(lngend6);
+            TextBlock toTitle6 = new TextBlock();
+            toTitle6.Text = "To";
+            toTitle6.Margin = new Thickness(24, 0, 0, 0);
+            toTitle6.VerticalAlignment = VerticalAlignment.Center;
+            time6.Children.Add(toTitle6);
 
             timePickerSunEnd = new TimePicker();
             timePickerSunEnd.Margin = new Thickness(15, 0, 0, 0);
@@ -432,13 +432,13 @@ namespace sdkLocalDatabaseCS
 
             StackPanel room6 = new StackPanel();
             room6.Orientation = Orientation.Horizontal;
-            TextBlock lngrm6 = new TextBlock();
-            lngrm6.Text = "Room:";
-            lngrm6.Margin = new Thickness(24, 0, 0, 0);
-            lngrm6.VerticalAlignment = VerticalAlignment.Center;
-            room6.Children.Add(lngrm6);
+            TextBlock roomTitle6 = new TextBlock();
+            roomTitle6.Text = "Room:";
+            roomTitle6.Margin = new Thickness(24, 0, 0, 0);
+            roomTitle6.VerticalAlignment = VerticalAlignment.Center;
+            room6.Children.Add(roomTitle6);
             textBoxSun = new TextBox();
-            textBoxSun.InputScope = sn;
+            textBoxSun.InputScope = inputScopeText;
             textBoxSun.Margin = new Thickness(4, 0, 0, 0);
             textBoxSun.Width = 335;
             textBoxSun.KeyDown += textBoxSun_KeyDown;
@@ -446,10 +446,10 @@ namespace sdkLocalDatabaseCS
             room6.Children.Add(textBoxSun);
             stackPanelSun.Children.Add(room6);
 
-            lsall.Children.Add(stackPanelSun);
+            panelStackPanel.Children.Add(stackPanelSun);
 
-            sv.Content = lsall;
-            ContentPanel.Children.Add(sv);
+            panelScrollViewer.Content = panelStackPanel;
+            ContentPanel.Children.Add(panelScrollViewer);
                        
         }
 
@@ -620,11 +620,11 @@ namespace sdkLocalDatabaseCS
                 {
                     if (!(App.ViewModel.AllToDoItems[i].IsComplete))
                     {
-                        LocalDatabaseSample.Model.ToDoItem tdi = App.ViewModel.AllToDoItems[i];
+                        LocalDatabaseSample.Model.ToDoItem todo = App.ViewModel.AllToDoItems[i];
 
                         if (App.ViewModel.SettingsItems[0].ReminderDayBefore == true)
                         {
-                            reminderCreator.DeleteReminderDayBeforeReschedule(tdi);
+                            reminderCreator.DeleteReminderDayBeforeReschedule(todo);
                         }
                     }
 
@@ -638,7 +638,7 @@ namespace sdkLocalDatabaseCS
                     {
                         if (!(App.ViewModel.AllToDoItems[i].IsComplete))
                         {
-                            LocalDatabaseSample.Model.ToDoItem tdi = App.ViewModel.AllToDoItems[i];
+                            LocalDatabaseSample.Model.ToDoItem todo = App.ViewModel.AllToDoItems[i];
                             for (int j = 0; j < App.ViewModel.CategoriesData.Count; j++)
                             {
                                 if ((App.ViewModel.AllToDoItems[i].CategoryName).Equals(App.ViewModel.CategoriesData[j].Name))
@@ -649,7 +649,7 @@ namespace sdkLocalDatabaseCS
                             }
                             if (App.ViewModel.SettingsItems[0].ReminderDayBefore == true)
                             {
-                                reminderCreator.SetReminderDayBefore(tdi, position);
+                                reminderCreator.SetReminderDayBefore(todo, position);
                             }
                         }
 
