@@ -24,8 +24,7 @@ namespace sdkLocalDatabaseCS
             {
                 if (App.ViewModel.AllToDoItems[i].IsComplete == true && App.ViewModel.AllToDoItems[i].DueDate < DateTime.Today)
                 {
-                    LocalDatabaseSample.Model.ToDoItem deleteToDo = App.ViewModel.AllToDoItems[i];
-                    App.ViewModel.DeleteToDoItem(deleteToDo);
+                    App.ViewModel.DeleteToDoItem(App.ViewModel.AllToDoItems[i]);
                     i--;
                 }
             }
@@ -34,8 +33,7 @@ namespace sdkLocalDatabaseCS
             {
                 if (App.ViewModel.AllExamItems[i].Date < DateTime.Today)
                 {
-                    LocalDatabaseSample.Model.ExamItem deleteExam = App.ViewModel.AllExamItems[i];
-                    App.ViewModel.DeleteExamItem(deleteExam);
+                    App.ViewModel.DeleteExamItem(App.ViewModel.AllExamItems[i]);
                     i--;
                 }
             }

@@ -40,11 +40,10 @@ namespace sdkLocalDatabaseCS
                 ApplicationTitle.DataContext = App.ViewModel.CategoriesData[index];
 
             }
-            int len = App.ViewModel.CategoriesData[index].Index.Length;
             trueIndex = App.ViewModel.CategoriesData[index].Index.Length;     // Index for going to EditClass page.
 
             // Set Homework Class.
-            switch (len)
+            switch (trueIndex)
             {
                 case 0:
                     var groupByDeadline0 = from ToDoItem todo in App.ViewModel.Class0Items
