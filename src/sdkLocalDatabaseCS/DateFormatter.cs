@@ -9,27 +9,24 @@ namespace sdkLocalDatabaseCS
         public object Convert(object value, Type targetType, object parameter,
                               System.Globalization.CultureInfo culture)
         {
-            // Convert the parameter to a string.
-            string outputString = parameter.ToString();
-            string dueDate = "overdue!";
-            DateTime param = (DateTime)value;
+            DateTime date = (DateTime)value;
 
             // Change text values based on due date
-            int compare = param.CompareTo(DateTime.Today);
+            int compare = date.CompareTo(DateTime.Today);
             if (compare < 0)
-                return dueDate;
+                return "overdue!";
             else if (compare == 0)
                 return "due today";
-            else if ((DateTime.Today.AddDays(1)) == param)
+            else if ((DateTime.Today.AddDays(1)) == date)
                 return "due tomorrow";
-            else if (DateTime.Today.AddDays(2) == param)
+            else if (DateTime.Today.AddDays(2) == date)
                 return "due in two days";
-            else if (param < (DateTime.Today.AddDays(7)))
-                return "due this " + param.DayOfWeek.ToString();
-            else if (param < (DateTime.Today.AddDays(14)))
-                return "due next " + param.DayOfWeek.ToString();
+            else if (date < (DateTime.Today.AddDays(7)))
+                return "due this " + date.DayOfWeek.ToString();
+            else if (date < (DateTime.Today.AddDays(14)))
+                return "due next " + date.DayOfWeek.ToString();
             else
-                return "due " + param.ToString("dddd, MMMM d");
+                return "due " + date.ToString("dddd, MMMM d");
         }
 
         // This conversion is typically not used with one-way binding.
@@ -46,27 +43,25 @@ namespace sdkLocalDatabaseCS
         public object Convert(object value, Type targetType, object parameter,
                               System.Globalization.CultureInfo culture)
         {
-            // Convert the parameter to a string.
-            string outputString = parameter.ToString();
-            DateTime param = (DateTime)value;
+            DateTime date = (DateTime)value;
 
             // Change text values based on due date
-            int compare = param.CompareTo(DateTime.Today);
+            int compare = date.CompareTo(DateTime.Today);
 
             if (compare < 0)
                 return "in the past!";
             else if (compare == 0)
                 return "today!";
-            else if ((DateTime.Today.AddDays(1)) == param)
+            else if ((DateTime.Today.AddDays(1)) == date)
                 return "tomorrow";
-            else if (DateTime.Today.AddDays(2) == param)
+            else if (DateTime.Today.AddDays(2) == date)
                 return "in two days";
-            else if (param < (DateTime.Today.AddDays(7)))
-                return "on this " + param.DayOfWeek.ToString();
-            else if (param < (DateTime.Today.AddDays(14)))
-                return "on next " + param.DayOfWeek.ToString();
+            else if (date < (DateTime.Today.AddDays(7)))
+                return "on this " + date.DayOfWeek.ToString();
+            else if (date < (DateTime.Today.AddDays(14)))
+                return "on next " + date.DayOfWeek.ToString();
             else
-                return "on " + param.ToString("dddd, MMMM d");
+                return "on " + date.ToString("dddd, MMMM d");
         }
 
         // This conversion is typically not used with one-way binding.
