@@ -371,9 +371,9 @@ namespace sdkLocalDatabaseCS
                                 j = App.ViewModel.CategoriesData.Count;
                             }
                         }
-                        if (App.ViewModel.SettingsItems[0].ReminderDayBefore && App.ViewModel.SettingsItems[0].ReminderDayBefore)
+                        if (App.ViewModel.SettingsItems[0].ReminderDayBefore)
                             reminderCreator.SetReminderDayBefore(item, index);
-                        if (App.ViewModel.SettingsItems[0].ReminderDayOf && App.ViewModel.AllToDoItems[i].CategoryName.Equals(textBoxTitle.Text.ToLower()) && App.ViewModel.SettingsItems[0].ReminderDayOf)
+                        if (App.ViewModel.SettingsItems[0].ReminderDayOf && App.ViewModel.AllToDoItems[i].CategoryName.Equals(textBoxTitle.Text.ToLower()))
                             reminderCreator.SetReminderDayOf(item, index);
                     }
                 }
