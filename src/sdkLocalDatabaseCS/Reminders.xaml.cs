@@ -52,7 +52,7 @@ namespace sdkLocalDatabaseCS
                                 if (App.ViewModel.AllToDoItems[i].CategoryName.Equals(App.ViewModel.CategoriesData[j].Name))
                                 {
                                     setIndex = j;
-                                    j = App.ViewModel.CategoriesData.Count; ;
+                                    j = App.ViewModel.CategoriesData.Count;
                                 }
 
                             }
@@ -76,7 +76,7 @@ namespace sdkLocalDatabaseCS
                                 if (App.ViewModel.AllToDoItems[i].CategoryName.Equals(App.ViewModel.CategoriesData[j].Name))
                                 {
                                     setIndex = j;
-                                    j = App.ViewModel.CategoriesData.Count; ;
+                                    j = App.ViewModel.CategoriesData.Count;
                                 }
                             }
                             ToDoItem item = App.ViewModel.AllToDoItems[i];
