@@ -72,8 +72,8 @@ namespace sdkLocalDatabaseCS
             {
                 if (listBoxSettings.SelectedIndex == 2)     // purchase box
                 {
-                    MarketplaceDetailTask mdTask = new MarketplaceDetailTask();
-                    mdTask.Show();
+                    MarketplaceDetailTask marketplaceDetailTask = new MarketplaceDetailTask();
+                    marketplaceDetailTask.Show();
                 }
                 else if (listBoxSettings.SelectedIndex == 0)
                 {
