@@ -91,14 +91,14 @@ namespace sdkLocalDatabaseCS
                 App.ViewModel.SaveChangesToDB(); // Makes changes to item based on isComplete value.
                 
 				// Determines what transition to animate on the page.
-				NavigationOutTransition navigationOutTransition1 = new NavigationOutTransition()
+				NavigationOutTransition navigationOutTransition = new NavigationOutTransition()
 				{
 					Backward = new SlideTransition { Mode = SlideTransitionMode.SlideUpFadeOut },
 					Forward = new SlideTransition { Mode = SlideTransitionMode.SlideDownFadeOut }
 				};
 				PhoneApplicationFrame rootFrame = (PhoneApplicationFrame)Application.Current.RootVisual;
 				PhoneApplicationPage currentPage = (PhoneApplicationPage)rootFrame.Content;
-				TransitionService.SetNavigationOutTransition(currentPage, navigationOutTransition1);
+				TransitionService.SetNavigationOutTransition(currentPage, navigationOutTransition);
 				NavigationService.GoBack(); // Goes back to the main window
 			}
         }
@@ -114,14 +114,14 @@ namespace sdkLocalDatabaseCS
 			App.ViewModel.DeleteToDoItem(item); 
 			
 			// Determines what transition to animate on the page.
-			NavigationOutTransition navigationOutTransition1 = new NavigationOutTransition()
+			NavigationOutTransition navigationOutTransition = new NavigationOutTransition()
 			{
 				Backward = new SlideTransition { Mode = SlideTransitionMode.SlideUpFadeOut },
 				Forward = new SlideTransition { Mode = SlideTransitionMode.SlideDownFadeOut }
 			};
 			PhoneApplicationFrame rootFrame = (PhoneApplicationFrame)Application.Current.RootVisual;
 			PhoneApplicationPage currentPage = (PhoneApplicationPage)rootFrame.Content;
-			TransitionService.SetNavigationOutTransition(currentPage, navigationOutTransition1);
+			TransitionService.SetNavigationOutTransition(currentPage, navigationOutTransition);
 			NavigationService.GoBack(); // Goes back to the main window
         }
         
@@ -129,14 +129,14 @@ namespace sdkLocalDatabaseCS
         private void appBarEdit_Click(object sender, EventArgs e)
         {
 			// Determines what transition to animate on the page.
-			NavigationOutTransition navigationOutTransition1 = new NavigationOutTransition()
+			NavigationOutTransition navigationOutTransition = new NavigationOutTransition()
 			{
 				Backward = new SlideTransition { Mode = SlideTransitionMode.SlideUpFadeOut },
 				Forward = new SlideTransition { Mode = SlideTransitionMode.SlideDownFadeOut }
 			};
 			PhoneApplicationFrame rootFrame = (PhoneApplicationFrame)Application.Current.RootVisual;
 			PhoneApplicationPage currentPage = (PhoneApplicationPage)rootFrame.Content;
-			TransitionService.SetNavigationOutTransition(currentPage, navigationOutTransition1);
+			TransitionService.SetNavigationOutTransition(currentPage, navigationOutTransition);
 			
 			NavigationService.Navigate(new Uri("/EditHomework.xaml", UriKind.Relative)); // Goes to the edit screen.
 		}
